@@ -1,0 +1,20 @@
+using System;
+using Extreme.Numerics;
+
+namespace ExtremeAnalytics
+{
+
+    public enum Evenness { General, Even, Odd }
+    public enum Indexing { Positive, Negative, Mixed }
+    public enum LinearityType { Linear, Nonlinear }
+    /// <summary>
+    /// This ValueType shadows System.ValueType inside this namespace.
+    /// </summary>
+    public enum ValueType { Scalar, Vector }
+
+    public delegate RT Unary<IT, RT>(IT x);
+    /// <summary>
+    /// Builds an array from a single seed value; the array's shape depends on the implementation.
+    /// </summary>
+    public delegate BaseArray<T> Create<T>(T a);
+}
