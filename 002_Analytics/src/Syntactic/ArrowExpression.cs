@@ -7,7 +7,6 @@
 using System;
 using System.Collections.Generic;
 using Analytics.Derivatives;
-using Analytics.Utility;
 
 namespace Analytics.Syntactic
 {
