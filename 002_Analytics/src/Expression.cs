@@ -81,13 +81,13 @@ namespace Analytics
 
 		#region Explicit casting operators from/to string
 
-		public static explicit operator string(Expression value)
+		public static implicit operator string(Expression value)
 		{
 			// Returns the stored text; this is null for default(Expression).
 			return value.data;
 		}
 
-		public static explicit operator Expression(string value)
+		public static implicit operator Expression(string value)
 		{
 			return new Expression(value);
 		}

@@ -3,7 +3,6 @@
 // At present we have three: Real (double), Complex (Extreme.Mathematics.Complex<double>)
 // and string.
 using Analytics;
-using Analytics.Expressions;
 using Analytics.Formulae;
 using Analytics.Variables;
 using Extreme.Mathematics;
@@ -14,6 +13,9 @@ using System.Globalization;
 
 namespace ExtremeAnalytics
 {
+  using Syntactic = Analytics.Syntactic;
+  using Operators = Analytics.Operators;
+  using Functions = Analytics.Functions;
 #region ARRAY_BASE_TYPES
 
   public abstract class Base

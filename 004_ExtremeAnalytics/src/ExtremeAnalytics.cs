@@ -1,11 +1,10 @@
 using System;
-using Extreme.Numerics;
 
 namespace ExtremeAnalytics
 {
 
-    public enum Evenness { General, Even, Odd }
-    public enum Indexing { Positive, Negative, Mixed }
+    public enum Evenness { Mixed, Even, Odd }
+    public enum Indexing { Increasing, Decreasing, Mixed }
     public enum LinearityType { Linear, Nonlinear }
     /// <summary>
     /// This ValueType shadows System.ValueType inside this namespace.

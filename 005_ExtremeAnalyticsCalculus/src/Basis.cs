@@ -10,6 +10,8 @@ using Analytics.Formulae;
 
 namespace ExtremeAnalytics.Calculus
 {
+    using Syntactic = Analytics.Syntactic;
+    using Utilities = Analytics.Utilities;
     /// <summary>
     /// Basis abstract class defines a "framework" for easy building analytical bases. It is assumed 
     /// that the base consists of a number of functions, defined pthrough mathematical expressions.
@@ -421,7 +423,7 @@ namespace ExtremeAnalytics.Calculus
                 l.Add(mult);
             }
 
-            Syntactic.BaseExpression exres = Syntactic.BinaryOperationsExpression.MakeBinary(l, Utilities.GetOperatorSign(OperatorType.Addition));
+            Syntactic.BaseExpression exres = Syntactic.BinaryOperationsExpression.MakeBinary(l, Utilities.GetOperatorSign(OperatorType.Add));
 
             expression = exres.Reconstruct();
         }
@@ -518,7 +520,7 @@ namespace ExtremeAnalytics.Calculus
 
             List<Syntactic.BaseExpression> coeffs = new List<Syntactic.BaseExpression> { coeff, fb };
 
-            List<string> ss = new List<string>() { Utilities.GetOperatorSign(OperatorType.DotProduct) };
+            List<string> ss = new List<string>() { Utilities.GetOperatorSign(OperatorType.Dot) };
 
             Syntactic.BaseExpression exres =
                 Syntactic.BaseExpression.CreateBinaryExpression(Symbols.NotDefinedSign, BinaryOperationType.Product, ss, coeffs);
@@ -562,7 +564,7 @@ namespace ExtremeAnalytics.Calculus
     /// </summary>
     abstract public class NonlinearBasis : Basis
     {
-        protected sealed override LinearityType GetLinearity() { return LinearityType.NonLinear; }
+        protected sealed override LinearityType GetLinearity() { return LinearityType.Nonlinear; }
 
         /// <summary>
         /// A nonlinear basis has one function, and its order counts the scalar coefficients

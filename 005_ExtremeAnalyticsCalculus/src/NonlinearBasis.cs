@@ -9,6 +9,8 @@ using Analytics.Formulae;
 
 namespace ExtremeAnalytics.Calculus
 {
+    using Syntactic = Analytics.Syntactic;
+    using Variables = Analytics.Variables;
     /// <summary>
     /// GeneralizedExponent is a common base for several generalized exponential bases,
     /// where base exponent is a real value, Euler's number e or arbitrary positive or larger than 1.0.

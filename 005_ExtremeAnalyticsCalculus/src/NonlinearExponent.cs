@@ -4,6 +4,7 @@ using Analytics.Syntactic;
 
 namespace ExtremeAnalytics.Calculus
 {
+    using Syntactic = Analytics.Syntactic;
     /// <summary>
     /// NonlinearExponent base represents a nonlinear exponent function of the form
     /// a * exp(b * x), where a, b are two independent nonlinearly dependent coefficients.

@@ -1,10 +1,10 @@
 using ExtremeAnalytics.Evaluation;
 using Analytics;
 using Extreme.Mathematics;
-using ComplexVector = Extreme.Mathematics.Vector<Extreme.Mathematics.Complex<double>>;
-using ComplexMatrix = Extreme.Mathematics.Matrix<Extreme.Mathematics.Complex<double>>;
 
 namespace ExtremeAnalytics.Evaluation {
+    using ComplexVector = Extreme.Mathematics.Vector<Extreme.Mathematics.Complex<double>>;
+    using ComplexMatrix = Extreme.Mathematics.Matrix<Extreme.Mathematics.Complex<double>>;
     /// <summary>
     /// Registers the operators for evaluating expressions of complex numbers.
     /// </summary>
@@ -26,7 +26,7 @@ namespace ExtremeAnalytics.Evaluation {
             RegisterOperator(typeof(ComplexApproximatelyOperator), target);
 
             // Register vector operations.
-            RegisterUnary(OperatorType.Negate, (ComplexVector x) => -x, Operations.CreateComplexVector, target);
+            RegisterUnary(OperatorType.Minus, (ComplexVector x) => -x, Operations.CreateComplexVector, target);
             // The square root and the absolute value act on each element. Abs keeps the complex
             // element type, because its result is built with CreateComplexVector.
             RegisterUnary(OperatorType.SquareRoot, (ComplexVector x) => Vector.Sqrt(x), Operations.CreateComplexVector, target);
@@ -71,7 +71,7 @@ namespace ExtremeAnalytics.Evaluation {
             RegisterOperator(typeof(ComplexVectorDot), target);
 
             // Register matrix operations.
-            RegisterUnary(OperatorType.Negate, (ComplexMatrix x) => -x, Operations.CreateComplexMatrix, target);
+            RegisterUnary(OperatorType.Minus, (ComplexMatrix x) => -x, Operations.CreateComplexMatrix, target);
             // The square root here is taken element by element through Matrix.Sqrt. It is not a
             // matrix square root.
             RegisterUnary(OperatorType.SquareRoot, (ComplexMatrix x) => Matrix.Sqrt(x), Operations.CreateComplexMatrix, target);

@@ -2,8 +2,6 @@ namespace ExtremeAnalytics.Evaluation
 {
 	using Analytics;
 	using Analytics.Functions;
-	using Analytics.Parametric;
-	using Analytics.Expressions;
 	using Extreme.Mathematics;
 
 	/// <summary>

@@ -176,7 +176,7 @@ namespace ExtremeAnalytics.Evaluation
 				result = c;
 				// The reported type is the registered complex type, which lets the evaluator pick
 				// complex overloads for this literal.
-				t = Analytics.Types.ComplexType;
+				t = ExtremeAnalytics.Types.ComplexType;
 			}
 			return result;
 		}

@@ -52,7 +52,7 @@ namespace ExtremeAnalytics.Evaluation
         {
             // Each operator kind gets its own local even when the value repeats; the locals only
             // name the operator passed to the registration call that follows.
-            OperatorType minus = OperatorType.UnaryMinus;
+            OperatorType minus = OperatorType.Minus;
             if (vectorNegative == null)
                 vectorNegative = Negative;
             // Operations.CreateRealVector is passed with every vector registration, and
@@ -66,32 +66,32 @@ namespace ExtremeAnalytics.Evaluation
             if (vectorAbsolute == null)
                 vectorAbsolute = VectorAbsolute;
             RegisterUnary<Vector<double>, Vector<double>>(abs, vectorAbsolute, Operations.CreateRealVector, target);
-            OperatorType add = OperatorType.Plus;
+            OperatorType add = OperatorType.Add;
             if (vectorAddition == null)
                 vectorAddition = Addition;
             // The three Plus registrations differ only in which operand is scalar: both vectors,
             // scalar first through RegisterBinary1Scalar, or scalar second through
             // RegisterBinary2Scalar.
             RegisterBinary<Vector<double>, Vector<double>, Vector<double>>(add, vectorAddition, Operations.CreateRealVector, target);
-            OperatorType add1 = OperatorType.Plus;
+            OperatorType add1 = OperatorType.Add;
             if (scalarVectorAddition == null)
                 scalarVectorAddition = ScalarVectorAddition;
             RegisterBinary1Scalar<double, Vector<double>, Vector<double>>(add1, scalarVectorAddition, Operations.CreateRealVector, target);
-            OperatorType add2 = OperatorType.Plus;
+            OperatorType add2 = OperatorType.Add;
             if (vectorScalarAddition == null)
                 vectorScalarAddition = VectorScalarAddition;
             RegisterBinary2Scalar<Vector<double>, double, Vector<double>>(add2, vectorScalarAddition, Operations.CreateRealVector, target);
             // Subtraction keeps the operand order, so scalar minus vector and vector minus scalar
             // are separate registrations giving results of opposite sign.
-            OperatorType sub = OperatorType.Minus;
+            OperatorType sub = OperatorType.Subtract;
             if (vectorSubtraction == null)
                 vectorSubtraction = Subtraction;
             RegisterBinary<Vector<double>, Vector<double>, Vector<double>>(sub, vectorSubtraction, Operations.CreateRealVector, target);
-            OperatorType sub1 = OperatorType.Minus;
+            OperatorType sub1 = OperatorType.Subtract;
             if (scalarVectorSubtraction == null)
                 scalarVectorSubtraction = ScalarVectorSubtraction;
             RegisterBinary1Scalar<double, Vector<double>, Vector<double>>(sub1, scalarVectorSubtraction, Operations.CreateRealVector, target);
-            OperatorType sub2 = OperatorType.Minus;
+            OperatorType sub2 = OperatorType.Subtract;
             if (vectorScalarSubtraction == null)
                 vectorScalarSubtraction = VectorScalarSubtraction;
             RegisterBinary2Scalar<Vector<double>, double, Vector<double>>(sub2, vectorScalarSubtraction, Operations.CreateRealVector, target);
@@ -125,7 +125,7 @@ namespace ExtremeAnalytics.Evaluation
             // operators.
             RegisterOperator(typeof(RealVectorDot), target);
 
-            OperatorType minusM = OperatorType.UnaryMinus;
+            OperatorType minusM = OperatorType.Minus;
             if (matrixNegative == null)
                 matrixNegative = MatrixNegative;
             RegisterUnary<Matrix<double>, Matrix<double>>(minusM, matrixNegative, Operations.CreateRealMatrix, target);
@@ -137,27 +137,27 @@ namespace ExtremeAnalytics.Evaluation
             if (matrixAbsolute == null)
                 matrixAbsolute = MatrixAbsolute;
             RegisterUnary<Matrix<double>, Matrix<double>>(absM, matrixAbsolute, Operations.CreateRealMatrix, target);
-            OperatorType addM = OperatorType.Plus;
+            OperatorType addM = OperatorType.Add;
             if (matrixAddition == null)
                 matrixAddition = MatrixAddition;
             RegisterBinary<Matrix<double>, Matrix<double>, Matrix<double>>(addM, matrixAddition, Operations.CreateRealMatrix, target);
-            OperatorType add1M = OperatorType.Plus;
+            OperatorType add1M = OperatorType.Add;
             if (scalarMatrixAddition == null)
                 scalarMatrixAddition = ScalarMatrixAddition;
             RegisterBinary1Scalar<double, Matrix<double>, Matrix<double>>(add1M, scalarMatrixAddition, Operations.CreateRealMatrix, target);
-            OperatorType add2M = OperatorType.Plus;
+            OperatorType add2M = OperatorType.Add;
             if (matrixScalarAddition == null)
                 matrixScalarAddition = MatrixScalarAddition;
             RegisterBinary2Scalar<Matrix<double>, double, Matrix<double>>(add2M, matrixScalarAddition, Operations.CreateRealMatrix, target);
-            OperatorType subM = OperatorType.Minus;
+            OperatorType subM = OperatorType.Subtract;
             if (matrixSubtraction == null)
                 matrixSubtraction = MatrixSubtraction;
             RegisterBinary<Matrix<double>, Matrix<double>, Matrix<double>>(subM, matrixSubtraction, Operations.CreateRealMatrix, target);
-            OperatorType sub1M = OperatorType.Minus;
+            OperatorType sub1M = OperatorType.Subtract;
             if (scalarMatrixSubtraction == null)
                 scalarMatrixSubtraction = ScalarMatrixSubtraction;
             RegisterBinary1Scalar<double, Matrix<double>, Matrix<double>>(sub1M, scalarMatrixSubtraction, Operations.CreateRealMatrix, target);
-            OperatorType sub2M = OperatorType.Minus;
+            OperatorType sub2M = OperatorType.Subtract;
             if (matrixScalarSubtraction == null)
                 matrixScalarSubtraction = MatrixScalarSubtraction;
             RegisterBinary2Scalar<Matrix<double>, double, Matrix<double>>(sub2M, matrixScalarSubtraction, Operations.CreateRealMatrix, target);

@@ -2,10 +2,7 @@ namespace ExtremeAnalytics.Evaluation
 {
 	using Analytics;
 	using Analytics.Syntactic;
-	using Analytics.Parametric;
 	using Analytics.Functions;
-	using Analytics.Expressions;
-	using Analytics.Transformations;
 	using ExtremeAnalytics.Evaluation;
 
 	/// <summary>

@@ -11,6 +11,7 @@ using ExtremeAnalytics.Calculus;
 
 namespace ExtremeAnalytics.Optimization
 {
+  using Utilities = Analytics.Utilities;
   /// <summary>
   /// Linear-combination basis whose function derivatives come from symbolic formulas, with the base
   /// class's numeric derivatives used when those formulas are unavailable.

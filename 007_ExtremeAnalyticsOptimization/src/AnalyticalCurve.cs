@@ -4,12 +4,12 @@ using Analytics;
 using Extreme.Mathematics;
 using Extreme.Mathematics.Curves;
 using Extreme.Mathematics.LinearAlgebra;
-using Extreme.Mathematics.Optimization;
 
 using ExtremeAnalytics.Calculus;
 
 namespace ExtremeAnalytics.Optimization
 {
+  using Utilities = Analytics.Utilities;
   /// <summary>
   /// Nonlinear curve whose slope and parameter gradients come from symbolic derivatives of its
   /// expression, with numeric fallback.

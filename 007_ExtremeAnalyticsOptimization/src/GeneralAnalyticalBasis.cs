@@ -7,6 +7,7 @@ using ExtremeAnalytics.Calculus;
 
 namespace ExtremeAnalytics.Optimization
 {
+  using Utilities = Analytics.Utilities;
   /// <summary>
   /// Linear basis made from user-written basis functions sharing one variable and constants.
   /// </summary>

@@ -3,12 +3,12 @@ using Analytics.Variables;
 using Extreme.Mathematics;
 using Extreme.Mathematics.Curves;
 using Extreme.Mathematics.LinearAlgebra;
-using Extreme.Mathematics.Optimization;
 
 using ExtremeAnalytics.Calculus;
 
 namespace ExtremeAnalytics.Optimization
 {
+  using Utilities = Analytics.Utilities;
   /// <summary>
   /// Curve defined by a user formula in one variable with named parameters and fixed constants.
   /// </summary>

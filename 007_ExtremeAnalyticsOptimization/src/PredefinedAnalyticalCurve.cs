@@ -1,7 +1,6 @@
 using Extreme.Mathematics;
 using Extreme.Mathematics.Curves;
 using Extreme.Mathematics.LinearAlgebra;
-using Extreme.Mathematics.Optimization;
 
 using ExtremeAnalytics.Calculus;
 

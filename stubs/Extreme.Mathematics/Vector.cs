@@ -85,7 +85,7 @@ namespace Extreme.Mathematics
         public static DenseVector<T> Create<T>(int length) { return new DenseVector<T>(new T[length]); }
 
         /// <summary>A vector whose element i is values(i).</summary>
-        public static DenseVector<T> Create<T>(int length, Func<int, T> values)
+        public static Vector<T> Create<T>(int length, Func<int, T> values)
         {
             T[] items = new T[length];
             for (int i = 0; i < length; i++) items[i] = values(i);
@@ -93,7 +93,7 @@ namespace Extreme.Mathematics
         }
 
         /// <summary>A vector holding a copy of the given elements.</summary>
-        public static DenseVector<T> Create<T>(params T[] values) { return new DenseVector<T>((T[])values.Clone()); }
+        public static Vector<T> Create<T>(params T[] values) { return new DenseVector<T>((T[])values.Clone()); }
 
         /// <summary>The sum of x[i]*y[i]; complex elements are not conjugated.</summary>
         public static T DotProduct<T>(Vector<T> x, Vector<T> y)
