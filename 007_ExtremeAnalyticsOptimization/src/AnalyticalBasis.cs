@@ -96,6 +96,8 @@ namespace ExtremeAnalytics.Optimization
         base.FillDerivatives(x, derivatives);
         return;
       }
+      // The formulas read the variable, so x is written into it first, as FillValues does.
+      basis.Evaluator.Variables[basis.Variables[0]].Value = x;
 
       // A scalar basis yields one formula per function; any other basis yields a single formula
       // whose result is the whole derivative vector.
