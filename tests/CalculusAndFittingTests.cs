@@ -1,5 +1,4 @@
 using System;
-using System.Globalization;
 using Analytics.Variables;
 using Extreme.Mathematics;
 using Extreme.Mathematics.LinearAlgebra;
@@ -16,11 +15,6 @@ namespace Tests
 	/// </summary>
 	public class CalculusAndFittingTests
 	{
-		static CalculusAndFittingTests()
-		{
-			CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
-		}
-
 		private static double[] Items(Vector<double> v)
 		{
 			double[] res = new double[v.Length];

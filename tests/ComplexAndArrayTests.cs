@@ -1,5 +1,4 @@
 using System;
-using System.Globalization;
 using Analytics;
 using Extreme.Mathematics;
 using ExtremeAnalytics;
@@ -13,11 +12,6 @@ namespace Tests
 	/// </summary>
 	public class ComplexAndArrayTests
 	{
-		static ComplexAndArrayTests()
-		{
-			CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
-		}
-
 		private static object Eval(EvaluationTranslator t, string text)
 		{
 			return t.BuildFormula(text).Calculate();
