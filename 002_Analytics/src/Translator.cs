@@ -86,22 +86,6 @@ namespace Analytics
 			return res;
 		}
 
-		private static Type[] GetTypes(List<Formula> formulas)
-		{
-			if (formulas == null) return null;
-			Type[] res = new Type[formulas.Count];
-			for (int i = 0; i < res.Length; i++) res[i] = formulas[i].ResultType;
-			return res;
-		}
-
-		private static List<string> GetTypeNames(Type[] types)
-		{
-			if (types == null) return null;
-			List<string> res = new List<string>();
-			for (int i = 0; i < types.Length; i++) res.Add(types[i].GetTypeName());
-			return res;
-		}
-
 		protected virtual Formula Compile(BaseExpression e)
 		{
 			if (e is LiteralExpression) return CompileLiteral(e.Reconstruct());
@@ -144,9 +128,9 @@ namespace Analytics
 		private Formula CompileFunction(FunctionExpression e)
 		{
 			List<Formula> prms = CompileList(e.Parameters), args = CompileList(e.Arguments);
-			Type[] pt = GetTypes(prms), at = GetTypes(args);
+			Type[] pt = StructuredFormula.GetResultTypes(prms), at = StructuredFormula.GetResultTypes(args);
 			Function f = operations.Functions.FindFunction(e.Name, pt, at);
-			if (f == null) throw new FunctionNotFoundException(Builder.BuildFunction(e.Name, GetTypeNames(pt), GetTypeNames(at)));
+			if (f == null) throw new FunctionNotFoundException(Builder.BuildFunction(e.Name, Function.TypeNames(pt), Function.TypeNames(at)));
 			return new FunctionFormula(f, prms, args);
 		}
 

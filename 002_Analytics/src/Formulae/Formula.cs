@@ -40,7 +40,7 @@ namespace Analytics.Formulae
 			}
 		}
 
-		protected Type[] GetResultTypes(List<Formula> formulas)
+		protected internal static Type[] GetResultTypes(List<Formula> formulas)
 		{
 			if (formulas == null) return null;
 			Type[] types = new Type[formulas.Count];

@@ -55,7 +55,7 @@ namespace Analytics.Functions
 			return DoCalculate(parameters, arguments);
 		}
 
-		private static List<string> TypeNames(Type[] types)
+		internal static List<string> TypeNames(Type[] types)
 		{
 			if (types == null) return null;
 			List<string> names = new List<string>();
