@@ -69,6 +69,7 @@ namespace Tests
 		[InlineData("x^0", "1")]
 		[InlineData("x^1+0", "x")]
 		[InlineData("0*x+y", "y")]
+		[InlineData("0/0+y-0*x*z", "0/0+y")]
 		[InlineData("--x", "x")]
 		[InlineData("2*3*x/6", "x")]
 		[InlineData("a-(b-c)", "a-b+c")]

@@ -115,24 +115,26 @@ namespace Analytics.Syntactic
 			List<bool> keptDivisions = new List<bool>();
 			double constant = 1, x;
 			int at = -1;
+			bool byZero = false;
 			for (int i = 0; i < factors.Count; i++)
 			{
 				// A division by the number 0 is kept as written.
 				if (LiteralExpression.IsNumber(factors[i], out x) && !(divisions[i] && x == 0))
 				{
-					if (x == 0)
-					{
-						SetSingle(LiteralExpression.Zero);
-						return;
-					}
 					constant = divisions[i] ? constant / x : constant * x;
 					if (at < 0) at = kept.Count;
 				}
 				else
 				{
+					byZero |= LiteralExpression.IsNumber(factors[i], out x);
 					kept.Add(factors[i]);
 					keptDivisions.Add(divisions[i]);
 				}
+			}
+			if (constant == 0 && !byZero)
+			{
+				SetSingle(LiteralExpression.Zero);
+				return;
 			}
 			if (constant < 0)
 			{
