@@ -79,7 +79,7 @@ namespace Analytics
 			UpdateData();
 		}
 
-		#region Explicit casting operators from/to string
+		#region Implicit casting operators from/to string
 
 		public static implicit operator string(Expression value)
 		{

@@ -69,7 +69,7 @@ namespace ExtremeAnalytics.Evaluation
             OperatorType add = OperatorType.Add;
             if (vectorAddition == null)
                 vectorAddition = Addition;
-            // The three Plus registrations differ only in which operand is scalar: both vectors,
+            // The three Add registrations differ only in which operand is scalar: both vectors,
             // scalar first through RegisterBinary1Scalar, or scalar second through
             // RegisterBinary2Scalar.
             RegisterBinary<Vector<double>, Vector<double>, Vector<double>>(add, vectorAddition, Operations.CreateRealVector, target);
