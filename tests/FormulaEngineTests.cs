@@ -1,6 +1,5 @@
 using System;
 using Analytics;
-using Analytics.Derivatives;
 using Analytics.Operators;
 using Analytics.Syntactic;
 using Xunit;

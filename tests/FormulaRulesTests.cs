@@ -1,6 +1,4 @@
-using System;
 using Analytics;
-using Analytics.Derivatives;
 using Analytics.Operators;
 using Analytics.Syntactic;
 using Xunit;

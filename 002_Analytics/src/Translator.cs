@@ -137,7 +137,6 @@ namespace Analytics
 		private Formula CompileUnary(UnaryOperatorExpression e)
 		{
 			Formula operand = Compile(e.Operand.Reduce());
-			if (e.Type == OperatorType.Unknown) return operand;
 			UnaryOperator op = operations.Operators.FindUnary(e.Type, operand.ResultType);
 			if (op == null) throw new UnaryOperatorNotFoundException(e.Type.GetOperatorSign(), operand.ResultType);
 			return new UnaryOperationFormula(op, operand);
@@ -146,7 +145,6 @@ namespace Analytics
 		private Formula CompileBinary(BinaryOperationsExpression e)
 		{
 			List<Formula> operands = CompileList(e.Operands);
-			if (operands.Count == 1) return operands[0];
 			BinaryOperator[] ops = new BinaryOperator[operands.Count - 1];
 			Type t = operands[0].ResultType;
 			for (int i = 0; i < ops.Length; i++)

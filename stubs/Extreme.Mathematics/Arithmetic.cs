@@ -26,9 +26,6 @@ namespace Extreme.Mathematics
                 Divide = Binary<double>((a, b) => a / b);
                 Pow = Binary<double>(Math.Pow);
                 Negate = Unary<double>(a => -a);
-                Conjugate = Unary<double>(a => a);
-                Re = (Func<T, double>)(object)new Func<double, double>(a => a);
-                Im = (Func<T, double>)(object)new Func<double, double>(a => 0.0);
                 FromDouble = (Func<double, T>)(object)new Func<double, double>(d => d);
             }
             else if (typeof(T) == typeof(Complex<double>))
@@ -42,7 +39,6 @@ namespace Extreme.Mathematics
                 Conjugate = Unary<Complex<double>>(Complex<double>.Conjugate);
                 Re = (Func<T, double>)(object)new Func<Complex<double>, double>(a => a.Re);
                 Im = (Func<T, double>)(object)new Func<Complex<double>, double>(a => a.Im);
-                FromDouble = (Func<double, T>)(object)new Func<double, Complex<double>>(d => d);
             }
             else
             {

@@ -89,16 +89,6 @@ namespace Extreme.Mathematics
         public static Complex<T> operator /(Complex<T> a, T b) { return From(a.ToSystem() / D(b)); }
         public static Complex<T> operator /(T a, Complex<T> b) { return From(D(a) / b.ToSystem()); }
 
-        public override bool Equals(object obj)
-        {
-            return obj is Complex<T> other && re.Equals(other.re) && im.Equals(other.im);
-        }
-
-        public override int GetHashCode()
-        {
-            return HashCode.Combine(re, im);
-        }
-
         /// <summary>Invariant-culture text such as "3+4i" or "3-4i".</summary>
         public override string ToString()
         {

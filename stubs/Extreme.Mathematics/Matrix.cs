@@ -2,7 +2,6 @@
 // replacement written for this project, with only the members the project uses.
 using System;
 using System.Text;
-using Extreme.Mathematics.LinearAlgebra;
 
 namespace Extreme.Mathematics
 {

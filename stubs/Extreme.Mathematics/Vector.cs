@@ -27,9 +27,6 @@ namespace Extreme.Mathematics
         /// <summary>Copies the elements into the start of destination, which must be at least as long.</summary>
         public void CopyTo(Vector<T> destination)
         {
-            if (destination == null) throw new ArgumentNullException(nameof(destination));
-            if (destination.Length < Length)
-                throw new ArgumentException("The destination vector is shorter than the source.", nameof(destination));
             Array.Copy(items, destination.items, items.Length);
         }
 

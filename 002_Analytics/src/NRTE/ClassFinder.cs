@@ -1,5 +1,5 @@
 /*
- * Finds classes at run time: the concrete descendants of a type among the types of every assembly
+ * Finds classes at run time: the descendants of a type among the types of every assembly
  * loaded in the application domain, and instances made through their parameterless constructor.
  */
 using System;
@@ -14,7 +14,7 @@ namespace NRTE
 	public static class ClassFinder
 	{
 		/// <summary>
-		/// Collects every concrete class that descends from baseType in the loaded assemblies.
+		/// Collects every type that descends from baseType in the loaded assemblies.
 		/// </summary>
 		/// <param name="baseType">The type whose descendants are wanted.</param>
 		/// <param name="found">The descendants found, in assembly order.</param>
@@ -24,20 +24,9 @@ namespace NRTE
 			found = new List<Type>();
 			foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
 			{
-				Type[] types;
-				try
+				foreach (Type t in assembly.GetTypes())
 				{
-					types = assembly.GetTypes();
-				}
-				catch (ReflectionTypeLoadException e)
-				{
-					// The types that did load are still usable; the others are null.
-					types = e.Types;
-				}
-				foreach (Type t in types)
-				{
-					if (t != null && t != baseType && t.IsClass && !t.IsAbstract
-						&& !t.ContainsGenericParameters && baseType.IsAssignableFrom(t))
+					if (baseType.IsAssignableFrom(t))
 					{
 						found.Add(t);
 					}

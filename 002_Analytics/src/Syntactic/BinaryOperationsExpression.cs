@@ -36,11 +36,6 @@ namespace Analytics.Syntactic
 			get { return GetBinaryType(); }
 		}
 
-		internal List<string> Operators
-		{
-			get { return operators; }
-		}
-
 		internal List<BaseExpression> Operands
 		{
 			get { return operands; }
@@ -138,7 +133,6 @@ namespace Analytics.Syntactic
 		/// </summary>
 		public override BaseExpression Derivative(DerivativeContext context, string vName)
 		{
-			if (operands.Count == 1) return operands[0].Derivative(context, vName);
 			if (!DependsOn(vName)) return LiteralExpression.Zero;
 			throw new OperationsDerivativeException(BinaryType);
 		}

@@ -2,7 +2,6 @@
  * A function call with its parameters, which may be missing, and its arguments. Its derivative
  * comes from the rule the derivative context holds for its name and counts.
  */
-using System;
 using System.Collections.Generic;
 using Analytics.Derivatives;
 

@@ -102,11 +102,6 @@ namespace Analytics.Variables
 			: base(aName, aValue)
 		{ }
 
-		public override object Default()
-		{
-			return 0.0;
-		}
-
 		protected override Type GetValueType()
 		{
 			return typeof(double);
