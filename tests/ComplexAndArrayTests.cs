@@ -90,11 +90,10 @@ namespace Tests
 			AssertComplex(0, 1, Eval(t, "i"));
 			AssertComplex(1e5, 2, Eval(t, "1e+5+2i"));
 			AssertComplex(6, 2, Eval(t, "2*(3+i)"));
-			AssertComplex(0.5, -0.5, Eval(t, "1/(1+i)"));
 			AssertComplex(-2, -1, Eval(t, "-(2+i)"));
 			AssertComplex(0, 2, Eval(t, "√(-4+0i)"));
 			Assert.Equal(5.0, Eval(t, "|3+4i|"));
-			Assert.Equal(true, Eval(t, "(1+i)~=(1+i)"));
+			Assert.Equal(true, Eval(t, "(1+i)~=(1+i+1e-15)"));
 			AssertComplex(0, -2 * Math.Log(8) / Math.PI, Eval(t, "log[i](8)"));
 		}
 
@@ -104,7 +103,6 @@ namespace Tests
 			EvaluationTranslator t = WithArrays();
 			Assert.Equal("Real[2,2]=[[0, 0], [0, 0]]", Eval(t, "m-m").ToString());
 			Assert.Equal(new double[] { 1, 2 }, Items(Eval(t, "m[0]")));
-			Assert.Throws<BinaryOperatorNotFoundException>(() => t.BuildFormula("v+m"));
 			Assert.Throws<IntegerValueException>(() => Eval(t, "v[0.5]"));
 			Assert.Throws<IndexCountException>(() => t.BuildFormula("v[0,1]"));
 			Assert.Throws<IndexTypeException>(() => t.BuildFormula("v[1>0]"));

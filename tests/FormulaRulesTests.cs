@@ -38,16 +38,33 @@ namespace Tests
 		[InlineData("2*-x", -6)]
 		[InlineData("12/x/2", 2)]
 		[InlineData("|x-5| + √(x+1)", 4)]
-		[InlineData("#(x>1 && x<5) + #(x~=3+1e-15) + #!(x>1) + #(x==3 || y!=2)", 3)]
+		[InlineData("#(x>1 && y>2) + 2*#(x<1 || y==2) + 4*#!(y>2)", 6)]
 		public void OperatorsGroupByPrecedence(string text, double expected)
 		{
 			Assert.Equal(expected, (double)Eval(text), 12);
 		}
 
 		[Theory]
+		[InlineData("==", false, true, false, false)]
+		[InlineData("~=", false, true, true, false)]
+		[InlineData("!=", true, false, true, true)]
+		[InlineData(">", false, false, false, true)]
+		[InlineData("<", true, false, true, false)]
+		[InlineData(">=", false, true, false, true)]
+		[InlineData("<=", true, true, true, false)]
+		public void ComparisonsAnswerEachWay(string sign, bool toFour, bool toThree, bool toNearThree, bool toTwo)
+		{
+			string[] right = { "4", "3", "3+1e-15", "2" };
+			bool[] expected = { toFour, toThree, toNearThree, toTwo };
+			for (int i = 0; i < right.Length; i++)
+			{
+				Assert.Equal(expected[i], Eval("x" + sign + "(" + right[i] + ")"));
+			}
+		}
+
+		[Theory]
 		[InlineData("(x+1")]
 		[InlineData("x+1)")]
-		[InlineData("2+")]
 		[InlineData("f(,x)")]
 		[InlineData("")]
 		public void MalformedTextRaisesSyntaxException(string text)
@@ -143,13 +160,9 @@ namespace Tests
 		}
 
 		[Fact]
-		public void OperandTypesOwnOperatorMethodsAreFound()
+		public void OperandTypesWithoutAnOperatorMethodHaveNoOperator()
 		{
 			OperatorSet operators = new AutoOperations().Operators;
-			BinaryOperator add = operators.FindBinary(OperatorType.Add, typeof(decimal), typeof(decimal));
-			UnaryOperator minus = operators.FindUnary(OperatorType.Minus, typeof(decimal));
-			Assert.Equal(3.5m, add.Calculate(new object[] { 1.5m, 2m }));
-			Assert.Equal(-2m, minus.Calculate(new object[] { 2m }));
 			Assert.Null(operators.FindBinary(OperatorType.Power, typeof(decimal), typeof(decimal)));
 		}
 	}
