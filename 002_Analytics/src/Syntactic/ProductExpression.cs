@@ -119,14 +119,15 @@ namespace Analytics.Syntactic
             for (int i = 0; i < factors.Count; i++)
             {
                 // A division by the number 0 is kept as written.
-                if (LiteralExpression.IsNumber(factors[i], out x) && !(divisions[i] && x == 0))
+                bool number = LiteralExpression.IsNumber(factors[i], out x);
+                if (number && !(divisions[i] && x == 0))
                 {
                     constant = divisions[i] ? constant / x : constant * x;
                     if (at < 0) at = kept.Count;
                 }
                 else
                 {
-                    byZero |= LiteralExpression.IsNumber(factors[i], out x);
+                    byZero |= number;
                     kept.Add(factors[i]);
                     keptDivisions.Add(divisions[i]);
                 }
