@@ -90,8 +90,8 @@ namespace ExtremeAnalytics.Optimization
     protected virtual void UpdateParameterValues()
     {
       var cs = GetParameters();
-      // Throws if the curve has no coefficients, since GetParameters then returns null.
-      for (int i = 0, n = cs.Length; i < n; i++)
+      // A curve with no coefficients gets null from GetParameters and has nothing to copy.
+      for (int i = 0, n = Utilities.SafeArrayLength(cs); i < n; i++)
       {
         cs[i].Value = this.Parameters[i];
       }
