@@ -193,9 +193,8 @@ namespace ExtremeAnalytics
 
         public override string ToString()
         {
-            // Data.ToString() is called directly, so a RealMatrix with null Data throws here,
-            // unlike the base ToString.
-            string dataString = Data.ToString();
+            // SafeToString is used because Data may be null here, as in the base ToString.
+            string dataString = Analytics.Utilities.SafeToString(Data);
             return ArrayValue + Symbols.AssignementOperator + dataString;
         }
     } // RealMatrix
@@ -711,10 +710,9 @@ namespace ExtremeAnalytics
           if (result)
           {
             // Find the most probable split point between the numbers.
-            int pos = value.LastIndexOf(PlusSymbol);
-            // '+' takes priority over '-'. A '-' is used only when the string has no '+' at all,
-            // so "1-2i" splits at the '-', and "-1+2i" splits at the '+'.
-            if (pos < 0) pos = value.LastIndexOf(MinusSymbol);
+            // The last '+' or '-' is taken, so "1-2i" splits at the '-', "-1+2i" at the '+', and
+            // "1e+5-2i" at the '-'.
+            int pos = Math.Max(value.LastIndexOf(PlusSymbol), value.LastIndexOf(MinusSymbol));
             // Reallife formats use E or e to indicate exponent value,
             // so we must check if mayhaps a number contains one.
             // In that case the exponent sign is not a split point.
@@ -723,10 +721,10 @@ namespace ExtremeAnalytics
             {
               expPos = pos;
               // The search restarts just before the exponent sign and looks back over expPos
-              // characters, down to index 0. So "1e+5+2i" splits at index 4, not at the '+' inside
-              // "1e+5".
-              pos = value.LastIndexOf(PlusSymbol, expPos - 1, expPos);
-              if (pos < 0) pos = value.LastIndexOf(MinusSymbol, expPos - 1, expPos);
+              // characters, down to index 0. So "1+2e-3i" splits at index 1, not at the '-' inside
+              // "2e-3".
+              pos = Math.Max(value.LastIndexOf(PlusSymbol, expPos - 1, expPos),
+                value.LastIndexOf(MinusSymbol, expPos - 1, expPos));
             }
 
             string real = "";
