@@ -22,10 +22,11 @@ namespace ExtremeAnalytics.Calculus
         protected Basis basis;
         protected string[] dfunction;
         protected Formula[] dformula;
+        protected Exception derivativeError;
 
         /// <summary>
         /// Builds one symbolic partial derivative per variable, in the order of Variables. Any
-        /// failure leaves both arrays null, and Gradient then throws on the null dformula.
+        /// failure leaves both arrays null and is kept, and Gradient then throws it.
         /// </summary>
         protected virtual void CalculateDerivative()
         {
@@ -43,10 +44,11 @@ namespace ExtremeAnalytics.Calculus
                     dformula[i] = basis.Evaluator.BuildFormula(dfunction[i]);
                 }
             }
-            catch(Exception)
+            catch(Exception exc)
             {
                 dfunction = null;
                 dformula = null;
+                derivativeError = exc;
             }
         }
 
@@ -63,6 +65,8 @@ namespace ExtremeAnalytics.Calculus
         /// </summary>
         public virtual Vector<double> Gradient(Vector<double> x)
         {
+            if (dformula == null) throw derivativeError;
+
             int dim = basis.Dimension;
 
             Vector<double> grd = Vector.Create<double>(dim, delegate(int i) { return 0.0; });

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 using Extreme.Mathematics;
 
@@ -31,7 +32,7 @@ namespace ExtremeAnalytics.Calculus
 
             // build  e^{bc} for i=1, ..., order-1            
 
-            Syntactic.BaseExpression eb = new Syntactic.LiteralExpression(exponentBase.ToString());
+            Syntactic.BaseExpression eb = new Syntactic.LiteralExpression(exponentBase.ToString(CultureInfo.InvariantCulture));
 
             Expression v = variables[0];
             Expression e = eb.Reconstruct();
@@ -56,7 +57,7 @@ namespace ExtremeAnalytics.Calculus
                         }
                     }
 
-                    Expression ex = p.ToString();
+                    Expression ex = p.ToString(CultureInfo.InvariantCulture);
                     // The operator precedence of Expression decides how e ^ ex * v groups, so the
                     // generated text follows the library's rules for ^ and *.
                     operations[i] = e ^ ex * v;
@@ -350,7 +351,7 @@ namespace ExtremeAnalytics.Calculus
                         }
                     }
 
-                    Expression ex = p.ToString();
+                    Expression ex = p.ToString(CultureInfo.InvariantCulture);
                     operations[i] = v ^ ex;
                 }
             }
@@ -380,9 +381,10 @@ namespace ExtremeAnalytics.Calculus
         protected Basis basis;
         protected string dfunction;
         protected Formula dformula;
+        protected Exception derivativeError;
 
         /// <summary>
-        /// A failure is swallowed and leaves dformula null, so Differentiate throws later rather
+        /// A failure is kept and leaves dformula null, so Differentiate throws it later rather
         /// than here.
         /// </summary>
         protected virtual void CalculateDerivative()
@@ -392,9 +394,9 @@ namespace ExtremeAnalytics.Calculus
                 dfunction = basis.Evaluator.Derivative(basis.Expression, basis.Variables[0]);
                 dformula = basis.Evaluator.BuildFormula(dfunction);
             }
-            catch(Exception)
+            catch(Exception exc)
             {
-
+                derivativeError = exc;
             }
         }
        
@@ -431,6 +433,8 @@ namespace ExtremeAnalytics.Calculus
         /// </summary>
         public virtual double Differentiate(double x)
         {
+            if (dformula == null) throw derivativeError;
+
             Variable xVar = basis.Evaluator.Variables[basis.Variables[0]];
 
             xVar.Value = x;

@@ -147,9 +147,9 @@ namespace ExtremeAnalytics.Evaluation
 			// The parsed value is discarded; only the success of the parse decides whether the
 			// literal is complex.
 			Complex<double> c;
-			// Parsing uses the current culture, so the decimal separator accepted here follows the
-			// thread's culture settings and can differ between machines.
-			return Utilities.IsComplex(literal, System.Globalization.CultureInfo.CurrentCulture, out c);
+			// Parsing uses the invariant culture, as real literals do, so the decimal separator is
+			// '.' on every machine.
+			return Utilities.IsComplex(literal, System.Globalization.CultureInfo.InvariantCulture, out c);
 		}
 
 		/// <summary>
@@ -169,7 +169,7 @@ namespace ExtremeAnalytics.Evaluation
 			Complex<double> c;
 			// This must use the same culture as IsComplex, otherwise a literal accepted by the
 			// check could fail here and return null.
-			if (Utilities.IsComplex(literal, System.Globalization.CultureInfo.CurrentCulture, out c))
+			if (Utilities.IsComplex(literal, System.Globalization.CultureInfo.InvariantCulture, out c))
 			{
 				// The complex value is boxed into the object result; callers must read the type
 				// from t rather than infer it from the object.
