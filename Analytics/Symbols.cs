@@ -23,7 +23,7 @@ namespace Analytics
 		/// <summary>
 		/// Separates a definition from its value.
 		/// </summary>
-		public const string AssignementOperator = "=";
+		public const string AssignmentOperator = "=";
 
 		/// <summary>
 		/// Text of a missing value.
@@ -58,6 +58,6 @@ namespace Analytics
 		/// <summary>
 		/// The Greek capital letters Alpha to Omega, followed by the small letters alpha to omega.
 		/// </summary>
-		public const string GreekLetterrs = "ΑΒΓΔΕΖΗΘΙΚΛΜΝΞΟΠΡΣΤΥΦΧΨΩαβγδεζηθικλμνξοπρστυφχψω";
+		public const string GreekLetters = "ΑΒΓΔΕΖΗΘΙΚΛΜΝΞΟΠΡΣΤΥΦΧΨΩαβγδεζηθικλμνξοπρστυφχψω";
 	}
 }

@@ -75,7 +75,7 @@ namespace ExtremeAnalytics
     {
       // SafeToString is used because Data may be null here.
       string dataString = Analytics.Utilities.SafeToString(Data);
-      return ArrayValue + Symbols.AssignementOperator + dataString;
+      return ArrayValue + Symbols.AssignmentOperator + dataString;
     }
   } // BaseArray
 
@@ -195,7 +195,7 @@ namespace ExtremeAnalytics
         {
             // SafeToString is used because Data may be null here, as in the base ToString.
             string dataString = Analytics.Utilities.SafeToString(Data);
-            return ArrayValue + Symbols.AssignementOperator + dataString;
+            return ArrayValue + Symbols.AssignmentOperator + dataString;
         }
     } // RealMatrix
 

@@ -66,7 +66,7 @@ namespace Analytics.Functions
 		public override string ToString()
 		{
 			return "Function " + Syntactic.Builder.BuildFunction(Name, TypeNames(ParameterTypes), TypeNames(ArgumentTypes))
-				+ Symbols.AssignementOperator + ResultType.GetTypeName();
+				+ Symbols.AssignmentOperator + ResultType.GetTypeName();
 		}
 	}
 

@@ -178,7 +178,7 @@ namespace Analytics.Operators
 			// then the bracketed return type.
 			return "Operator " +
 				   Syntactic.Builder.BuildBinaryOperations(o1, sign, null) +
-				   Symbols.AssignementOperator + GetOperand(ReturnType);
+				   Symbols.AssignmentOperator + GetOperand(ReturnType);
 		}
 
 		#endregion

@@ -64,7 +64,7 @@ namespace Analytics.Operators
 	/// <summary>
 	/// Gives whether a equals b.
 	/// </summary>
-	public sealed class RealIdenticallyOperator : GenericItenticallyOperator<double, double>
+	public sealed class RealIdenticallyOperator : GenericIdenticallyOperator<double, double>
 	{
 		protected override bool TypedOperation(double a, double b)
 		{
@@ -119,7 +119,7 @@ namespace Analytics.Operators
 	/// <summary>
 	/// Gives whether a is greater than or equal to b.
 	/// </summary>
-	public sealed class RealGreaterorequalOperator : GenericGreateroreequalOperator<double, double>
+	public sealed class RealGreaterorequalOperator : GenericGreaterorequalOperator<double, double>
 	{
 		protected override bool TypedOperation(double a, double b)
 		{
@@ -130,7 +130,7 @@ namespace Analytics.Operators
 	/// <summary>
 	/// Gives whether a is less than or equal to b.
 	/// </summary>
-	public sealed class RealLessorequalOperator : GenericLessoreequalOperator<double, double>
+	public sealed class RealLessorequalOperator : GenericLessorequalOperator<double, double>
 	{
 		protected override bool TypedOperation(double a, double b)
 		{

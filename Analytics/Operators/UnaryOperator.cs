@@ -60,7 +60,7 @@ namespace Analytics.Operators
 			// Syntax for definiton
 			return "Operator " +
 				   Builder.BuildUnaryOperation(Utilities.GetOperatorSign(Type), GetOperand(OperandType), Position, false) +
-				   Symbols.AssignementOperator + GetOperand(ReturnType);
+				   Symbols.AssignmentOperator + GetOperand(ReturnType);
 		}
 		#endregion
 

@@ -57,7 +57,7 @@ namespace Analytics.Variables
 
 		public override string ToString()
 		{
-			return name + " : " + TypeToString() + Symbols.AssignementOperator + ValueToString();
+			return name + " : " + TypeToString() + Symbols.AssignmentOperator + ValueToString();
 		}
 	}
 

@@ -29,25 +29,25 @@ namespace ExtremeAnalytics.Evaluation
 		/// The name of the beta function.
 		/// </summary>
 		public static readonly string BetaName =
-			Symbols.GreekLetterrs[1].ToString();
+			Symbols.GreekLetters[1].ToString();
 
 		/// <summary>
 		/// The name of the gamma function.
 		/// </summary>
 		public static readonly string GammaName =
-			Symbols.GreekLetterrs[2].ToString();
+			Symbols.GreekLetters[2].ToString();
 
 		/// <summary>
 		/// The name of the incomplete gamma function.
 		/// </summary>
 		public static readonly string GammaLowerName =
-			Symbols.GreekLetterrs[26].ToString();
+			Symbols.GreekLetters[26].ToString();
 
 		/// <summary>
 		/// The name of the digamma function.
 		/// </summary>
 		public static readonly string DigammaName =
-			Symbols.GreekLetterrs[46].ToString();
+			Symbols.GreekLetters[46].ToString();
 
 		/// <summary>
 		/// The name of the error function.

@@ -273,7 +273,7 @@ namespace Analytics.Operators
   /// Generic Boolean comparison fixed to the Identically kind. The operand types are set by the
   /// generic arguments.
   /// </summary>
-  public abstract class GenericItenticallyOperator<Operand1Type, Operand2Type> : GenericBinaryBooleanOperator<Operand1Type, Operand2Type>
+  public abstract class GenericIdenticallyOperator<Operand1Type, Operand2Type> : GenericBinaryBooleanOperator<Operand1Type, Operand2Type>
   {
     protected sealed override OperatorType GetOperatorType()
     {
@@ -313,7 +313,7 @@ namespace Analytics.Operators
     }
   }
 
-  public abstract class GenericGreateroreequalOperator<Operand1Type, Operand2Type> : GenericBinaryBooleanOperator<Operand1Type, Operand2Type>
+  public abstract class GenericGreaterorequalOperator<Operand1Type, Operand2Type> : GenericBinaryBooleanOperator<Operand1Type, Operand2Type>
   {
     protected sealed override OperatorType GetOperatorType()
     {
@@ -321,7 +321,7 @@ namespace Analytics.Operators
     }
   }
 
-  public abstract class GenericLessoreequalOperator<Operand1Type, Operand2Type> : GenericBinaryBooleanOperator<Operand1Type, Operand2Type>
+  public abstract class GenericLessorequalOperator<Operand1Type, Operand2Type> : GenericBinaryBooleanOperator<Operand1Type, Operand2Type>
   {
     protected sealed override OperatorType GetOperatorType()
     {
