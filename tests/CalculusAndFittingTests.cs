@@ -11,7 +11,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Jobs J6 to J11: analytic bases, functions, ODE right-hand sides, fitting bases and curves.
+	/// Analytic bases, functions, ODE right-hand sides, fitting bases and curves.
 	/// </summary>
 	public class CalculusAndFittingTests
 	{
@@ -27,7 +27,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J6_AnalyticBasesBuildTheirFunctionsAndValues()
+		public void AnalyticBasesBuildTheirFunctionsAndValues()
 		{
 			Polynomial p = new Polynomial("x", "c", 4, Indexing.Increasing);
 			Assert.Equal(new[] { "1", "x", "x^2", "x^3" }, new[] { p.BasisFunction(0), p.BasisFunction(1), p.BasisFunction(2), p.BasisFunction(3) });
@@ -45,7 +45,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J7_UnivariableFunctionAndItsDerivativeFollowConstants()
+		public void UnivariableFunctionAndItsDerivativeFollowConstants()
 		{
 			AnalyticalUnivariableFunction f = new AnalyticalUnivariableFunction("x", "a*x^2+sin(x)", Constants("a", 2));
 			Assert.Equal(2 + Math.Sin(1), f.F(1), 12);
@@ -55,7 +55,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J8_MultivariableFunctionalAndItsGradient()
+		public void MultivariableFunctionalAndItsGradient()
 		{
 			AnalyticalMultivariableFunctional f = new AnalyticalMultivariableFunctional(new[] { "x", "y" }, "x^2*y+c*y", Constants("c", 1));
 			Assert.Equal(4, f.Evaluate(Vector.Create(1.0, 2)), 12);
@@ -65,7 +65,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J9_OdeRightHandSidesWithAndWithoutATarget()
+		public void OdeRightHandSidesWithAndWithoutATarget()
 		{
 			AnalyticalODE ode = new AnalyticalODE("t", "y", "-k*y", Constants("k", 0.5));
 			AssertItems(new double[] { -1 }, ode.F(0, Vector.Create(2.0), null));
@@ -79,7 +79,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J10_FittingBasesFillValuesAndDerivativesAtTheirOwnX()
+		public void FittingBasesFillValuesAndDerivativesAtTheirOwnX()
 		{
 			PolynomBasis b = new PolynomBasis("x", "c", 3, Indexing.Increasing);
 			DenseVector<double> values = Vector.Create<double>(3);
@@ -94,7 +94,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J11_CurveValuesSlopesAndPartialDerivatives()
+		public void CurveValuesSlopesAndPartialDerivatives()
 		{
 			GeneralAnalyticalCurve c = new GeneralAnalyticalCurve("x", new[] { "a", "b" }, "a*e^(b*x)", null);
 			c.Parameters[0] = 2;

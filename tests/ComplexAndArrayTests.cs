@@ -8,7 +8,7 @@ using EvaluationTranslator = ExtremeAnalytics.Evaluation.Translator;
 namespace Tests
 {
 	/// <summary>
-	/// Jobs J4 and J5: complex numbers, vectors and matrices through the evaluation translator.
+	/// Complex numbers, vectors and matrices through the evaluation translator.
 	/// </summary>
 	public class ComplexAndArrayTests
 	{
@@ -44,7 +44,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J4_ComplexLiteralsOperatorsAndFunctions()
+		public void ComplexLiteralsOperatorsAndFunctions()
 		{
 			EvaluationTranslator t = new EvaluationTranslator();
 			AssertComplex(11, -2, Eval(t, "(3+4i)*(1-2i)"));
@@ -61,7 +61,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J5_VectorAndMatrixOperatorsFunctionsAndIndexing()
+		public void VectorAndMatrixOperatorsFunctionsAndIndexing()
 		{
 			EvaluationTranslator t = WithArrays();
 			Assert.Equal(new double[] { 5, 7, 9 }, Items(Eval(t, "v+w")));

@@ -7,7 +7,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Jobs J1 to J3: formula text, symbolic derivatives, compiled real formulas.
+	/// Formula text, symbolic derivatives, compiled real formulas.
 	/// </summary>
 	public class FormulaEngineTests
 	{
@@ -24,7 +24,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J1_ParsesSimplifiesAndRebuildsText()
+		public void ParsesSimplifiesAndRebuildsText()
 		{
 			string text = BaseExpression.Build("(x+1)*(x-1)").Reconstruct();
 			Assert.Equal("(x+1)*(x-1)", text);
@@ -36,7 +36,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J2_DerivativesEvaluateToAnalyticValues()
+		public void DerivativesEvaluateToAnalyticValues()
 		{
 			Translator t = new Translator();
 			t.Add("x", 2);
@@ -51,7 +51,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J3_CompiledFormulasFollowVariablesAndRaiseErrors()
+		public void CompiledFormulasFollowVariablesAndRaiseErrors()
 		{
 			Translator t = new Translator();
 			t.Add("x", 3);

@@ -6,7 +6,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// The parsing, simplification, derivative and compilation rules the jobs J1 to J3 rest on.
+	/// The parsing, simplification, derivative and compilation rules the formula text, derivative and compilation jobs rest on.
 	/// </summary>
 	public class FormulaRulesTests
 	{
