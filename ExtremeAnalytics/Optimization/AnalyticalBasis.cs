@@ -44,7 +44,7 @@ namespace ExtremeAnalytics.Optimization
           dFormulae[i] = basis.Evaluator.BuildFormula(dFunctions[i]);
         }
       }
-      catch (Exception exc)
+      catch (Exception)
       {
         dFunctions = null;
         dFormulae = null;

@@ -37,7 +37,7 @@ namespace ExtremeAnalytics.Optimization
         sFunction = basis.Evaluator.Derivative(f, vName);
         sFormula = basis.Evaluator.BuildFormula(sFunction);
       }
-      catch(Exception exc)
+      catch(Exception)
       {
         sFunction = string.Empty;
         sFormula = null;
@@ -62,7 +62,7 @@ namespace ExtremeAnalytics.Optimization
           dFormulae[i] = basis.Evaluator.BuildFormula(dFunctions[i]);
         }
       }
-      catch(Exception exc)
+      catch(Exception)
       {
         dFunctions = null;
         dFormulae = null;
