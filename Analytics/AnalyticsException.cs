@@ -391,14 +391,14 @@ namespace Analytics
 		/// </summary>
 		public static FunctionDerivativeException Create(string func, int pcount, int acount)
 		{
-			List<string> ls1 = null, ls2 = null;
+			List<string> prms = null, args = null;
 			string fname;
 			// A count becomes a one-element list only when it is positive; zero or a negative
 			// count leaves the list null. For Create("f", 2, 0), BuildFunction receives ["2"] and
 			// null.
-			if (pcount > 0) ls1 = new List<string>(new string[] { pcount.ToString() });
-			if (acount > 0) ls2 = new List<string>(new string[] { acount.ToString() });
-			fname = Syntactic.Builder.BuildFunction(func, ls1, ls2);
+			if (pcount > 0) prms = new List<string>(new string[] { pcount.ToString() });
+			if (acount > 0) args = new List<string>(new string[] { acount.ToString() });
+			fname = Syntactic.Builder.BuildFunction(func, prms, args);
 			// The rendered signature is then placed into FunctionDerivativeNotDefinedFormat.
 			fname = String.Format(Messages.FunctionDerivativeNotDefinedFormat, fname);
 			return new FunctionDerivativeException(fname);

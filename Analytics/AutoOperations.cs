@@ -18,17 +18,17 @@ namespace Analytics
             RecreateOperators();
 
             // find and load all sealed operator classes
-            List<Type> subordinates;
-            int count = ClassFinder.FindAllDescendants(typeof(Operator), out subordinates);
+            List<Type> operatorTypes;
+            int count = ClassFinder.FindAllDescendants(typeof(Operator), out operatorTypes);
             if (count > 0)
             {
                 for (int i = 0; i < count; i++)
                 {
                     // Only concrete sealed classes are instantiated; abstract or open intermediate
                     // classes are skipped.
-                    if (!subordinates[i].IsAbstract && subordinates[i].IsSealed)
+                    if (!operatorTypes[i].IsAbstract && operatorTypes[i].IsSealed)
                     {
-                        Operator op = ClassFinder.InstantiateClass(subordinates[i]) as Operator;
+                        Operator op = ClassFinder.InstantiateClass(operatorTypes[i]) as Operator;
                         // Types that fail to instantiate or do not cast to Operator are skipped
                         // quietly.
                         if (op != null)

@@ -24,13 +24,13 @@ namespace Analytics
 		private Syntactic.BaseExpression expression;
 
 		/// <summary>
-		/// Each constant goes through the string cast, so its Symbols text is parsed and simplified
+		/// Each constant goes through the implicit string cast, so its Symbols text is parsed and simplified
 		/// during type initialization.
 		/// </summary>
-		public static readonly Expression Zero = (Expression)Symbols.ZeroString, 
-		                                  Unit = (Expression)Symbols.UnitString, 
-		                                  Infinity = (Expression)Symbols.InfinityString,
-		                                  NaN = (Expression)Symbols.NaNName;
+		public static readonly Expression Zero = Symbols.ZeroString, 
+		                                  Unit = Symbols.UnitString, 
+		                                  Infinity = Symbols.InfinityString,
+		                                  NaN = Symbols.NaNName;
 
 		private void SimplifyExpression()
 		{

@@ -173,26 +173,26 @@ namespace Analytics
 
 		public static bool TypesCompatible(Type[] required, Type[] actual)
 		{
-			Type mismatch, condition;
-			return TypesCompatible(required, actual, out mismatch, out condition);
+			Type expected, got;
+			return TypesCompatible(required, actual, out expected, out got);
 		}
 
 		/// <summary>
-		/// Compares position by position; on the first incompatible pair, mismatch is the
-		/// required type and condition the actual one.
+		/// Compares position by position; on the first incompatible pair, expected is the
+		/// required type and got the actual one.
 		/// </summary>
-		public static bool TypesCompatible(Type[] required, Type[] actual, out Type mismatch, out Type condition)
+		public static bool TypesCompatible(Type[] required, Type[] actual, out Type expected, out Type got)
 		{
-			mismatch = null;
-			condition = null;
+			expected = null;
+			got = null;
 			int n = SafeArrayLength(required);
 			if (n != SafeArrayLength(actual)) return false;
 			for (int i = 0; i < n; i++)
 			{
 				if (!TypeCompatible(required[i], actual[i]))
 				{
-					mismatch = required[i];
-					condition = actual[i];
+					expected = required[i];
+					got = actual[i];
 					return false;
 				}
 			}

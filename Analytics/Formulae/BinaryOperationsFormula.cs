@@ -38,7 +38,7 @@ namespace Analytics.Formulae
             }
 
             int opdlen = Utilities.SafeArrayLength(opnds);
-            int oprlen = ops == null ? 0 : Utilities.SafeArrayLength(ops);
+            int oprlen = Utilities.SafeArrayLength(ops);
 
             // N operators need exactly N + 1 operands; a null or empty operator array allows
             // exactly one operand.

@@ -50,16 +50,16 @@ namespace Analytics.Formulae
                 throw new ArgumentCountException(argumentcount, atlen);
             }
 
-            Type mismatch, condition;
+            Type expected, got;
             // Declared types come first and actual result types second; the out values name the
-            // offending type and the required one.
-            if (!Utilities.TypesCompatible(f.ParameterTypes, pt, out mismatch, out condition))
+            // required type and the offending one.
+            if (!Utilities.TypesCompatible(f.ParameterTypes, pt, out expected, out got))
             {
-                throw new ParameterTypeException(mismatch, condition);
+                throw new ParameterTypeException(expected, got);
             }
-            if (!Utilities.TypesCompatible(f.ArgumentTypes, at, out mismatch, out condition))
+            if (!Utilities.TypesCompatible(f.ArgumentTypes, at, out expected, out got))
             {
-                throw new ArgumentTypeException(mismatch, condition);
+                throw new ArgumentTypeException(expected, got);
             }
 
             resultType = f.ResultType;
@@ -86,9 +86,7 @@ namespace Analytics.Formulae
 
             // Both arrays are handed over as they stand; a side whose list was null is passed as
             // null.
-            var result = function.Invoke(parameterValues, argumentValues);
-
-            return result;
+            return function.Invoke(parameterValues, argumentValues);
         }
     }
 }

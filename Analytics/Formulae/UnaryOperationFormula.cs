@@ -43,9 +43,7 @@ namespace Analytics.Formulae
         {
             operandValue[0] = operand.Calculate();
 
-            var result = operation.Invoke(operandValue);
-
-            return result;
+            return operation.Invoke(operandValue);
         }
     }
 }
