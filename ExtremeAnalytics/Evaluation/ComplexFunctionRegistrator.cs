@@ -68,7 +68,7 @@ namespace ExtremeAnalytics.Evaluation
                 x => Vector.Log(x) * (Complex<double>)(1 / Math.Log(10)), Operations.CreateComplexVector, target);
             RegisterSimple<Vector<Complex<double>>, Vector<Complex<double>>>("lb",
                 x => Vector.Log(x) * (Complex<double>)(1 / Math.Log(2)), Operations.CreateComplexVector, target);
-            RegisterSimple<Vector<Complex<double>>, Vector<Complex<double>>>("ln",
+            RegisterSimple<Vector<Complex<double>>, Vector<Complex<double>>>(Symbols.NaturalLogarithm,
                 x => Vector.Log(x), Operations.CreateComplexVector, target);
             // Real base and complex vector argument. A base of 1 gives ln(b) = 0 and a division by
             // zero, and a base of zero or below gives NaN from Math.Log, so those bases give
@@ -119,7 +119,7 @@ namespace ExtremeAnalytics.Evaluation
                 x => Matrix.Log(x) * (Complex<double>)(1 / Math.Log(10)), Operations.CreateComplexMatrix, target);
             RegisterSimple<Matrix<Complex<double>>, Matrix<Complex<double>>>("lb",
                 x => Matrix.Log(x) * (Complex<double>)(1 / Math.Log(2)), Operations.CreateComplexMatrix, target);
-            RegisterSimple<Matrix<Complex<double>>, Matrix<Complex<double>>>("ln",
+            RegisterSimple<Matrix<Complex<double>>, Matrix<Complex<double>>>(Symbols.NaturalLogarithm,
                 x => Matrix.Log(x), Operations.CreateComplexMatrix, target);
             // Base 1 or a base of zero or below gives non-finite entries, as in the vector
             // overload.

@@ -609,7 +609,7 @@ namespace ExtremeAnalytics.Evaluation
 		/// <returns>A string containing the name of the function, "ln".</returns>
 		protected override string GetName()
 		{
-			return "ln";
+			return Symbols.NaturalLogarithm;
 		}
 		#endregion
 	}

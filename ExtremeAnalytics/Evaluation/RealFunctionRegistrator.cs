@@ -58,7 +58,7 @@ namespace ExtremeAnalytics.Evaluation
                 "lb", delegate(Vector<double> x) { return Vector.Log(x) * (1.0 / Math.Log(2.0)); }, Operations.CreateRealVector, target
                 );
             RegisterSimple<Vector<double>, Vector<double>>(
-                "ln", Vector.Log, Operations.CreateRealVector, target
+                Analytics.Symbols.NaturalLogarithm, Vector.Log, Operations.CreateRealVector, target
                 );
             // Scalar-base overload of "log": each element's natural log is scaled by 1/ln(b), so
             // log(10, 1000) = 6.908/2.303 = 3. A base of 1 gives ln(b) = 0 and an infinite factor.
@@ -127,7 +127,7 @@ namespace ExtremeAnalytics.Evaluation
                 "lb", delegate(Matrix<double> x) { return Matrix.Log(x) * (1.0 / Math.Log(2.0)); }, Operations.CreateRealMatrix, target
                 );
             RegisterSimple<Matrix<double>, Matrix<double>>(
-                "ln", Matrix.Log, Operations.CreateRealMatrix, target
+                Analytics.Symbols.NaturalLogarithm, Matrix.Log, Operations.CreateRealMatrix, target
                 );
             // Scalar-base matrix "log": every element's natural log is scaled by 1/ln(b).
             RegisterScalarParametric<double, Matrix<double>, Matrix<double>>(

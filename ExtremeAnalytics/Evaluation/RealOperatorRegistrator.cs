@@ -50,146 +50,114 @@ namespace ExtremeAnalytics.Evaluation
         /// </summary>
         public override void Register(OperationSet target)
         {
-            // Each operator kind gets its own local even when the value repeats; the locals only
-            // name the operator passed to the registration call that follows.
-            OperatorType minus = OperatorType.Minus;
             if (vectorNegative == null)
                 vectorNegative = Negative;
             // Operations.CreateRealVector is passed with every vector registration, and
             // Operations.CreateRealMatrix with every matrix one below.
-            RegisterUnary<Vector<double>, Vector<double>>(minus, vectorNegative, Operations.CreateRealVector, target);
-            OperatorType sqrt = OperatorType.SquareRoot;
+            RegisterUnary<Vector<double>, Vector<double>>(OperatorType.Minus, vectorNegative, Operations.CreateRealVector, target);
             if (vectorSquareRoot == null)
                 vectorSquareRoot = VectorSquareRoot;
-            RegisterUnary<Vector<double>, Vector<double>>(sqrt, vectorSquareRoot, Operations.CreateRealVector, target);
-            OperatorType abs = OperatorType.Absolute;
+            RegisterUnary<Vector<double>, Vector<double>>(OperatorType.SquareRoot, vectorSquareRoot, Operations.CreateRealVector, target);
             if (vectorAbsolute == null)
                 vectorAbsolute = VectorAbsolute;
-            RegisterUnary<Vector<double>, Vector<double>>(abs, vectorAbsolute, Operations.CreateRealVector, target);
-            OperatorType add = OperatorType.Add;
+            RegisterUnary<Vector<double>, Vector<double>>(OperatorType.Absolute, vectorAbsolute, Operations.CreateRealVector, target);
             if (vectorAddition == null)
                 vectorAddition = Addition;
             // The three Add registrations differ only in which operand is scalar: both vectors,
             // scalar first through RegisterBinary1Scalar, or scalar second through
             // RegisterBinary2Scalar.
-            RegisterBinary<Vector<double>, Vector<double>, Vector<double>>(add, vectorAddition, Operations.CreateRealVector, target);
-            OperatorType add1 = OperatorType.Add;
+            RegisterBinary<Vector<double>, Vector<double>, Vector<double>>(OperatorType.Add, vectorAddition, Operations.CreateRealVector, target);
             if (scalarVectorAddition == null)
                 scalarVectorAddition = ScalarVectorAddition;
-            RegisterBinary1Scalar<double, Vector<double>, Vector<double>>(add1, scalarVectorAddition, Operations.CreateRealVector, target);
-            OperatorType add2 = OperatorType.Add;
+            RegisterBinary1Scalar<double, Vector<double>, Vector<double>>(OperatorType.Add, scalarVectorAddition, Operations.CreateRealVector, target);
             if (vectorScalarAddition == null)
                 vectorScalarAddition = VectorScalarAddition;
-            RegisterBinary2Scalar<Vector<double>, double, Vector<double>>(add2, vectorScalarAddition, Operations.CreateRealVector, target);
+            RegisterBinary2Scalar<Vector<double>, double, Vector<double>>(OperatorType.Add, vectorScalarAddition, Operations.CreateRealVector, target);
             // Subtraction keeps the operand order, so scalar minus vector and vector minus scalar
             // are separate registrations giving results of opposite sign.
-            OperatorType sub = OperatorType.Subtract;
             if (vectorSubtraction == null)
                 vectorSubtraction = Subtraction;
-            RegisterBinary<Vector<double>, Vector<double>, Vector<double>>(sub, vectorSubtraction, Operations.CreateRealVector, target);
-            OperatorType sub1 = OperatorType.Subtract;
+            RegisterBinary<Vector<double>, Vector<double>, Vector<double>>(OperatorType.Subtract, vectorSubtraction, Operations.CreateRealVector, target);
             if (scalarVectorSubtraction == null)
                 scalarVectorSubtraction = ScalarVectorSubtraction;
-            RegisterBinary1Scalar<double, Vector<double>, Vector<double>>(sub1, scalarVectorSubtraction, Operations.CreateRealVector, target);
-            OperatorType sub2 = OperatorType.Subtract;
+            RegisterBinary1Scalar<double, Vector<double>, Vector<double>>(OperatorType.Subtract, scalarVectorSubtraction, Operations.CreateRealVector, target);
             if (vectorScalarSubtraction == null)
                 vectorScalarSubtraction = VectorScalarSubtraction;
-            RegisterBinary2Scalar<Vector<double>, double, Vector<double>>(sub2, vectorScalarSubtraction, Operations.CreateRealVector, target);
+            RegisterBinary2Scalar<Vector<double>, double, Vector<double>>(OperatorType.Subtract, vectorScalarSubtraction, Operations.CreateRealVector, target);
             // There is no vector-by-vector Multiply here, only the two scalar forms; the dot
             // product is registered separately as its own operator.
-            OperatorType mul1 = OperatorType.Multiply;
             if (scalarVectorMultiplication == null)
                 scalarVectorMultiplication = ScalarVectorMultiplication;
-            RegisterBinary1Scalar<double, Vector<double>, Vector<double>>(mul1, scalarVectorMultiplication, Operations.CreateRealVector, target);
-            OperatorType mul2 = OperatorType.Multiply;
+            RegisterBinary1Scalar<double, Vector<double>, Vector<double>>(OperatorType.Multiply, scalarVectorMultiplication, Operations.CreateRealVector, target);
             if (vectorScalarMultiplication == null)
                 vectorScalarMultiplication = VectorScalarMultiplication;
-            RegisterBinary2Scalar<Vector<double>, double, Vector<double>>(mul2, vectorScalarMultiplication, Operations.CreateRealVector, target);
+            RegisterBinary2Scalar<Vector<double>, double, Vector<double>>(OperatorType.Multiply, vectorScalarMultiplication, Operations.CreateRealVector, target);
             // Divide is registered only with the scalar as the second operand; a scalar divided by
             // a vector has no registration in this method.
-            OperatorType div2 = OperatorType.Divide;
             if (vectorScalarDivision == null)
                 vectorScalarDivision = VectorScalarDivision;
-            RegisterBinary2Scalar<Vector<double>, double, Vector<double>>(div2, vectorScalarDivision, Operations.CreateRealVector, target);
+            RegisterBinary2Scalar<Vector<double>, double, Vector<double>>(OperatorType.Divide, vectorScalarDivision, Operations.CreateRealVector, target);
             // Power is registered for two vectors and for vector with scalar exponent, both
             // elementwise; a scalar base with a vector exponent is not registered.
-            OperatorType pow = OperatorType.Power;
             if (vectorElementwisePower == null)
                 vectorElementwisePower = ElementwisePower;
-            RegisterBinary<Vector<double>, Vector<double>, Vector<double>>(pow, vectorElementwisePower, Operations.CreateRealVector, target);
-            OperatorType pow2 = OperatorType.Power;
+            RegisterBinary<Vector<double>, Vector<double>, Vector<double>>(OperatorType.Power, vectorElementwisePower, Operations.CreateRealVector, target);
             if (vectorScalarPower == null)
-                vectorScalarPower = PowerPower;
-            RegisterBinary2Scalar<Vector<double>, double, Vector<double>>(pow2, vectorScalarPower, Operations.CreateRealVector, target);
+                vectorScalarPower = VectorScalarPower;
+            RegisterBinary2Scalar<Vector<double>, double, Vector<double>>(OperatorType.Power, vectorScalarPower, Operations.CreateRealVector, target);
             // The dot product is registered by type rather than through a delegate like the other
             // operators.
             RegisterOperator(typeof(RealVectorDot), target);
-
-            OperatorType minusM = OperatorType.Minus;
             if (matrixNegative == null)
                 matrixNegative = MatrixNegative;
-            RegisterUnary<Matrix<double>, Matrix<double>>(minusM, matrixNegative, Operations.CreateRealMatrix, target);
-            OperatorType sqrtM = OperatorType.SquareRoot;
+            RegisterUnary<Matrix<double>, Matrix<double>>(OperatorType.Minus, matrixNegative, Operations.CreateRealMatrix, target);
             if (matrixSquareRoot == null)
                 matrixSquareRoot = MatrixSquareRoot;
-            RegisterUnary<Matrix<double>, Matrix<double>>(sqrtM, matrixSquareRoot, Operations.CreateRealMatrix, target);
-            OperatorType absM = OperatorType.Absolute;
+            RegisterUnary<Matrix<double>, Matrix<double>>(OperatorType.SquareRoot, matrixSquareRoot, Operations.CreateRealMatrix, target);
             if (matrixAbsolute == null)
                 matrixAbsolute = MatrixAbsolute;
-            RegisterUnary<Matrix<double>, Matrix<double>>(absM, matrixAbsolute, Operations.CreateRealMatrix, target);
-            OperatorType addM = OperatorType.Add;
+            RegisterUnary<Matrix<double>, Matrix<double>>(OperatorType.Absolute, matrixAbsolute, Operations.CreateRealMatrix, target);
             if (matrixAddition == null)
                 matrixAddition = MatrixAddition;
-            RegisterBinary<Matrix<double>, Matrix<double>, Matrix<double>>(addM, matrixAddition, Operations.CreateRealMatrix, target);
-            OperatorType add1M = OperatorType.Add;
+            RegisterBinary<Matrix<double>, Matrix<double>, Matrix<double>>(OperatorType.Add, matrixAddition, Operations.CreateRealMatrix, target);
             if (scalarMatrixAddition == null)
                 scalarMatrixAddition = ScalarMatrixAddition;
-            RegisterBinary1Scalar<double, Matrix<double>, Matrix<double>>(add1M, scalarMatrixAddition, Operations.CreateRealMatrix, target);
-            OperatorType add2M = OperatorType.Add;
+            RegisterBinary1Scalar<double, Matrix<double>, Matrix<double>>(OperatorType.Add, scalarMatrixAddition, Operations.CreateRealMatrix, target);
             if (matrixScalarAddition == null)
                 matrixScalarAddition = MatrixScalarAddition;
-            RegisterBinary2Scalar<Matrix<double>, double, Matrix<double>>(add2M, matrixScalarAddition, Operations.CreateRealMatrix, target);
-            OperatorType subM = OperatorType.Subtract;
+            RegisterBinary2Scalar<Matrix<double>, double, Matrix<double>>(OperatorType.Add, matrixScalarAddition, Operations.CreateRealMatrix, target);
             if (matrixSubtraction == null)
                 matrixSubtraction = MatrixSubtraction;
-            RegisterBinary<Matrix<double>, Matrix<double>, Matrix<double>>(subM, matrixSubtraction, Operations.CreateRealMatrix, target);
-            OperatorType sub1M = OperatorType.Subtract;
+            RegisterBinary<Matrix<double>, Matrix<double>, Matrix<double>>(OperatorType.Subtract, matrixSubtraction, Operations.CreateRealMatrix, target);
             if (scalarMatrixSubtraction == null)
                 scalarMatrixSubtraction = ScalarMatrixSubtraction;
-            RegisterBinary1Scalar<double, Matrix<double>, Matrix<double>>(sub1M, scalarMatrixSubtraction, Operations.CreateRealMatrix, target);
-            OperatorType sub2M = OperatorType.Subtract;
+            RegisterBinary1Scalar<double, Matrix<double>, Matrix<double>>(OperatorType.Subtract, scalarMatrixSubtraction, Operations.CreateRealMatrix, target);
             if (matrixScalarSubtraction == null)
                 matrixScalarSubtraction = MatrixScalarSubtraction;
-            RegisterBinary2Scalar<Matrix<double>, double, Matrix<double>>(sub2M, matrixScalarSubtraction, Operations.CreateRealMatrix, target);
+            RegisterBinary2Scalar<Matrix<double>, double, Matrix<double>>(OperatorType.Subtract, matrixScalarSubtraction, Operations.CreateRealMatrix, target);
             // Unlike the vector block, Multiply is registered for two matrices; it uses the
             // library matrix product operator, which is not the same as the elementwise power
             // registered below.
-            OperatorType mulM = OperatorType.Multiply;
             if (matrixMultiplication == null)
                 matrixMultiplication = MatrixMultiplication;
-            RegisterBinary<Matrix<double>, Matrix<double>, Matrix<double>>(mulM, matrixMultiplication, Operations.CreateRealMatrix, target);
-            OperatorType mul1M = OperatorType.Multiply;
+            RegisterBinary<Matrix<double>, Matrix<double>, Matrix<double>>(OperatorType.Multiply, matrixMultiplication, Operations.CreateRealMatrix, target);
             if (scalarMatrixMultiplication == null)
                 scalarMatrixMultiplication = ScalarMatrixMultiplication;
-            RegisterBinary1Scalar<double, Matrix<double>, Matrix<double>>(mul1M, scalarMatrixMultiplication, Operations.CreateRealMatrix, target);
-            OperatorType mul2M = OperatorType.Multiply;
+            RegisterBinary1Scalar<double, Matrix<double>, Matrix<double>>(OperatorType.Multiply, scalarMatrixMultiplication, Operations.CreateRealMatrix, target);
             if (matrixScalarMultiplication == null)
                 matrixScalarMultiplication = MatrixScalarMultiplication;
-            RegisterBinary2Scalar<Matrix<double>, double, Matrix<double>>(mul2M, matrixScalarMultiplication, Operations.CreateRealMatrix, target);
-            OperatorType div2M = OperatorType.Divide;
+            RegisterBinary2Scalar<Matrix<double>, double, Matrix<double>>(OperatorType.Multiply, matrixScalarMultiplication, Operations.CreateRealMatrix, target);
             if (matrixScalarDivision == null)
                 matrixScalarDivision = MatrixScalarDivision;
-            RegisterBinary2Scalar<Matrix<double>, double, Matrix<double>>(div2M, matrixScalarDivision, Operations.CreateRealMatrix, target);
+            RegisterBinary2Scalar<Matrix<double>, double, Matrix<double>>(OperatorType.Divide, matrixScalarDivision, Operations.CreateRealMatrix, target);
             // Power is elementwise here too, so a matrix to the power 2 squares each entry rather
             // than multiplying the matrix by itself.
-            OperatorType powM = OperatorType.Power;
             if (matrixElementwisePower == null)
                 matrixElementwisePower = MatrixElementwisePower;
-            RegisterBinary<Matrix<double>, Matrix<double>, Matrix<double>>(powM, matrixElementwisePower, Operations.CreateRealMatrix, target);
-            OperatorType pow2M = OperatorType.Power;
+            RegisterBinary<Matrix<double>, Matrix<double>, Matrix<double>>(OperatorType.Power, matrixElementwisePower, Operations.CreateRealMatrix, target);
             if (matrixScalarPower == null)
                 matrixScalarPower = MatrixScalarPower;
-            RegisterBinary2Scalar<Matrix<double>, double, Matrix<double>>(pow2M, matrixScalarPower, Operations.CreateRealMatrix, target);
+            RegisterBinary2Scalar<Matrix<double>, double, Matrix<double>>(OperatorType.Power, matrixScalarPower, Operations.CreateRealMatrix, target);
         }
 
         private static Vector<double> Negative(Vector<double> x)
@@ -260,7 +228,7 @@ namespace ExtremeAnalytics.Evaluation
             return Vector.ElementwisePow(x, y);
         }
 
-        private static Vector<double> PowerPower(Vector<double> x, double y)
+        private static Vector<double> VectorScalarPower(Vector<double> x, double y)
         {
             // Raises every element to the same exponent: {2, 3} ^ 2 gives {4, 9}.
             return Vector.ElementwisePow(x, y);
