@@ -46,15 +46,15 @@ namespace Analytics.Derivatives
 			// The count is read once before the loop. All three keys must match, so a name with
 			// one argument and the same name with two arguments are separate rules; the first
 			// matching index wins.
-			for (int i = FunctionDerivatives.Count, j = 0; j < i; j++ )
+			for (int count = FunctionDerivatives.Count, i = 0; i < count; i++ )
 			{
-				FunctionalDerivative d = FunctionDerivatives[j];
+				FunctionalDerivative d = FunctionDerivatives[i];
 				// Null entries are skipped instead of being dereferenced.
 				if (d == null) continue;
 				if (d.FunctionName == func
 					&& d.ParameterCount == pcount
 					&& d.ArgumentCount == acount)
-					return j;
+					return i;
 			}
 			return -1;
 		}

@@ -84,12 +84,12 @@ namespace Analytics.Derivatives
 			{
 				// diff receives the whole call, not just this argument, so it can use every
 				// argument and parameter when it builds the outer derivative.
-				BaseExpression arg2Diff = diff(function);
+				BaseExpression outerDiff = diff(function);
 				BaseExpression argDiff = arg.Derivative(context, vName);
 
 				// For sin(x^2) by x, diff gives cos(x^2) and the argument's derivative gives 2*x,
 				// so the result is the product cos(x^2)*2*x.
-				derivative = ProductExpression.MakeProduct(arg2Diff, argDiff);
+				derivative = ProductExpression.MakeProduct(outerDiff, argDiff);
 			}
 			return derivative;
 		}
@@ -131,8 +131,7 @@ namespace Analytics.Derivatives
 		{
 			// The FunctionDerivative method group becomes the FuncDiff delegate. Only argument 0
 			// is differentiated.
-			BaseExpression derivative = FunctionalDerivative.ChainRule(context, function, 0, FunctionDerivative, vName);
-			return derivative;
+			return FunctionalDerivative.ChainRule(context, function, 0, FunctionDerivative, vName);
 		}
 	}
 
@@ -152,9 +151,7 @@ namespace Analytics.Derivatives
 			BaseExpression derivative2 = FunctionalDerivative.ChainRule(context, function, 1, Function2Derivative, vName);
 			// This is the total derivative f_u*u' + f_v*v'. If only the first argument contains
 			// vName, derivative2 is a zero literal and the sum is effectively derivative1.
-			BaseExpression derivative = SumExpression.MakeSum(derivative1, derivative2);
-
-			return derivative;
+			return SumExpression.MakeSum(derivative1, derivative2);
 		}
 	}
 

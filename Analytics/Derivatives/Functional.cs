@@ -382,7 +382,7 @@ namespace Analytics.Derivatives
 
             // ln(basis) is built once here because both terms below need it.
             BaseExpression lnBasis = FunctionExpression.CreateSimple(Symbols.NaturalLogarithm, basis);
-            if (!(argConstant))
+            if (!argConstant)
             {
                 // Quotient term for a varying argument: arg' / (ln(basis) * arg). For example, log
                 // base 2 of x^3 gives 3x^2 / (ln 2 * x^3).
@@ -391,15 +391,15 @@ namespace Analytics.Derivatives
                 dy1 = dx / denominator;
             }
 
-            if (!(basisConstant))
+            if (!basisConstant)
             {
                 // Term for a varying base: ln(arg) * basis' / (ln(basis)^2 * basis). For example,
                 // log base x of 8 gives ln 8 / (ln(x)^2 * x), which is then negated.
                 var dx = basis.Derivative(context, vName);
                 BaseExpression lnArg = FunctionExpression.CreateSimple(Symbols.NaturalLogarithm, arg);
-                var nominator = lnArg * dx;
+                var numerator = lnArg * dx;
                 var denominator = (lnBasis ^ 2) * basis;
-                dy2 = nominator / denominator;
+                dy2 = numerator / denominator;
             }
 
             // At least one of dy1 and dy2 is non-null here, because the all-constant case has

@@ -172,12 +172,12 @@ namespace Analytics.Operators
 		{
 			// Builds the bracketed operand texts and the sign for Builder to join into one binary
 			// expression; the null third argument is passed through unchanged.
-			List<string> o1 = new List<string>(new string[2] { GetOperand(Operand1Type), GetOperand(Operand2Type) });
-			List<string> sign = new List<string>(new string[1] { Utilities.GetOperatorSign(Type) });
+			List<string> operands = new List<string>(new string[2] { GetOperand(Operand1Type), GetOperand(Operand2Type) });
+			List<string> signs = new List<string>(new string[1] { Utilities.GetOperatorSign(Type) });
 			// The result reads as "Operator ", then the operation, then the assignment symbol,
 			// then the bracketed return type.
 			return "Operator " +
-				   Syntactic.Builder.BuildBinaryOperations(o1, sign, null) +
+				   Syntactic.Builder.BuildBinaryOperations(operands, signs, null) +
 				   Symbols.AssignmentOperator + GetOperand(ReturnType);
 		}
 
@@ -250,9 +250,7 @@ namespace Analytics.Operators
 		{
 			// These are direct casts: a value of the wrong type throws InvalidCastException, and
 			// null passed for a value-type argument throws NullReferenceException.
-			Operand1Type o1 = (Operand1Type)operand1;
-			Operand2Type o2 = (Operand2Type)operand2;
-			return TypedOperation(o1, o2);
+			return TypedOperation((Operand1Type)operand1, (Operand2Type)operand2);
 		}
         #endregion
 	}

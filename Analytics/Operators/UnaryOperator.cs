@@ -113,8 +113,7 @@ namespace Analytics.Operators
 		{
 			// A wrong-typed operand throws InvalidCastException, and null throws for a value-type
 			// operand.
-			OperandType o1 = (OperandType)operand;
-			return TypedOperation(o1);
+			return TypedOperation((OperandType)operand);
 		}
 		#endregion
 	}

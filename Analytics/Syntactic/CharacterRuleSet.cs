@@ -13,9 +13,7 @@ namespace Analytics.Syntactic
         protected List<CharacterRule> FindRules(char character)
         {
             List<CharacterRule> r;
-            bool exists = rules.TryGetValue(character, out r);
-
-            if (exists)
+            if (rules.TryGetValue(character, out r))
             {
                 return r;
             }
@@ -41,10 +39,10 @@ namespace Analytics.Syntactic
         /// </summary>
         public void SetRule(char character, CharacterRule rule)
         {
-            List<CharacterRule> q = FindRules(character);
-            if (q != null)
+            List<CharacterRule> existing = FindRules(character);
+            if (existing != null)
             {
-                q.Add(rule);
+                existing.Add(rule);
             }
             else
             {
@@ -58,14 +56,14 @@ namespace Analytics.Syntactic
         /// </summary>
         public bool CheckRules(char symbol, string value, int index)
         {
-            List<CharacterRule> L = FindRules(symbol);
+            List<CharacterRule> characterRules = FindRules(symbol);
 
-            if (L != null)
+            if (characterRules != null)
             {
                 // all must pass
-                for (int i = 0; i < L.Count; i++)
+                for (int i = 0; i < characterRules.Count; i++)
                 {
-                    if (!L[i](value, index))
+                    if (!characterRules[i](value, index))
                     {
                         return false;
                     }

@@ -52,9 +52,7 @@ namespace Analytics.Syntactic
         }
         public override string Reconstruct()
         {
-            List<string> resIndexes = GetReconstructed(indexes);
-            string res = Builder.BuildArrayItem(Name, resIndexes);
-            return res;
+            return Builder.BuildArrayItem(Name, GetReconstructed(indexes));
         }
         public override bool IsConstant()
         {
@@ -63,8 +61,7 @@ namespace Analytics.Syntactic
         public override bool DependsOn(string vName)
         {
             // True if vName equals the full item text, the array name, or occurs in any index.
-            bool res = (value == vName) || (vName == Name) || IsDependant(indexes, vName);
-            return res;
+            return (value == vName) || (vName == Name) || IsDependant(indexes, vName);
         }
         public override BaseExpression Derivative(DerivativeContext context, string vName)
         {
