@@ -124,8 +124,7 @@ namespace ExtremeAnalytics
             List<string> indexes = new List<string>();
             if (Data == null) indexes.Add(Symbols.NullValue);
             else indexes.Add(Data.Length.ToString());
-            string size = Syntactic.Builder.BuildArrayIndexes(indexes);
-            return size;
+            return Syntactic.Builder.BuildArrayIndexes(indexes);
     }
   } // RealVector
 
@@ -152,8 +151,7 @@ namespace ExtremeAnalytics
             List<string> indexes = new List<string>();
             if (Data == null) indexes.Add(Symbols.NullValue);
             else indexes.Add(Data.Length.ToString());
-            string size = Syntactic.Builder.BuildArrayIndexes(indexes);
-            return size;
+            return Syntactic.Builder.BuildArrayIndexes(indexes);
     }
   } // ComplexVector
 
@@ -187,8 +185,7 @@ namespace ExtremeAnalytics
                 indexes.Add(Data.RowCount.ToString());
                 indexes.Add(Data.ColumnCount.ToString());
             }
-            string size = Syntactic.Builder.BuildArrayIndexes(indexes);
-            return size;
+            return Syntactic.Builder.BuildArrayIndexes(indexes);
     }
 
         public override string ToString()
@@ -226,8 +223,7 @@ namespace ExtremeAnalytics
                 indexes.Add(Data.RowCount.ToString());
                 indexes.Add(Data.ColumnCount.ToString());
             }
-            string size = Syntactic.Builder.BuildArrayIndexes(indexes);
-            return size;
+            return Syntactic.Builder.BuildArrayIndexes(indexes);
         }
 
     } // ComplexMatrix
@@ -483,13 +479,12 @@ namespace ExtremeAnalytics
       // A slice takes precedence. The scalar element is read only when neither index selects a
       // whole row or column.
       if (result != null) return result;
-      object value = GetBaseValue(indexes);
-      return value;
+      return GetBaseValue(indexes);
     }
 
     public BaseMatrixVariable(string aName, BaseArray<T> value)
       : base(aName, value) { }
-  } // MatrixVariable
+  } // BaseMatrixVariable
 
   /// <summary>
   /// Represents a variable of type RealVector, that is,
@@ -584,16 +579,14 @@ namespace ExtremeAnalytics
     {
       // The row is wrapped in a new RealVector. A row with no data would still give a non-null
       // wrapper.
-      RealVector r = new RealVector(data.Data.Rows[index]);
-      return r;
+      return new RealVector(data.Data.Rows[index]);
     }
 
     protected override object GetColumn(int index)
     {
       // The explicit cast goes through the implicit operator, so a null column becomes a null
       // result. GetItemValue would then fall through to the scalar read.
-      RealVector c = (RealVector) data.Data.Columns[index];
-      return c;
+      return (RealVector) data.Data.Columns[index];
     }
 
     protected override object GetBaseValue(int[] indexes)
@@ -633,14 +626,12 @@ namespace ExtremeAnalytics
 
     protected override object GetRow(int index)
     {
-      ComplexVector r = (ComplexVector)data.Data.Rows[index];
-      return r;
+      return (ComplexVector)data.Data.Rows[index];
     }
 
     protected override object GetColumn(int index)
     {
-      ComplexVector c = (ComplexVector)data.Data.Columns[index];
-      return c;
+      return (ComplexVector)data.Data.Columns[index];
     }
 
     protected override object GetBaseValue(int[] indexes)
@@ -841,8 +832,7 @@ namespace ExtremeAnalytics
             (t,
             delegate(BaseArray<IT> x)
             {
-                var result = create(operation(x.Data));
-                return result;
+                return create(operation(x.Data));
             });
                 target.Operators.Add(uop);
         }
@@ -854,8 +844,7 @@ namespace ExtremeAnalytics
       bop = new Operators.GenericRuntimeBinaryOperator<BaseArray<IT1>, BaseArray<IT2>, BaseArray<RT>>
         (t,
         delegate(BaseArray<IT1> x, BaseArray<IT2> y) {
-          var result = create(operation(x.Data, y.Data));
-          return result;
+          return create(operation(x.Data, y.Data));
         });
       target.Operators.Add(bop);
     }
@@ -871,8 +860,7 @@ namespace ExtremeAnalytics
       bop = new Operators.GenericRuntimeBinaryOperator<IT1, BaseArray<IT2>, BaseArray<RT>>
         (t,
         delegate(IT1 x, BaseArray<IT2> y) {
-          var result = create(operation(x, y.Data));
-          return result;
+          return create(operation(x, y.Data));
         });
       target.Operators.Add(bop);
     }
@@ -884,8 +872,7 @@ namespace ExtremeAnalytics
       bop = new Operators.GenericRuntimeBinaryOperator<BaseArray<IT1>, IT2, BaseArray<RT>>
         (t,
         delegate(BaseArray<IT1> x, IT2 y) {
-          var result = create(operation(x.Data, y));
-          return result;
+          return create(operation(x.Data, y));
         });
       target.Operators.Add(bop);
     }
@@ -937,8 +924,7 @@ namespace ExtremeAnalytics
       {
           // The function is applied to the unwrapped data, and create rewraps the result into the
           // matching array type. The wrapper argument is not checked for null.
-          var result = GetCreate()(GetFunc()(x.Data));
-          return result;
+          return GetCreate()(GetFunc()(x.Data));
       }
   }
 
@@ -957,8 +943,7 @@ namespace ExtremeAnalytics
 
       protected override BaseArray<RT> Func(BaseArray<IT1> x1, BaseArray<IT2> x2)
       {
-          var result = GetCreate()(GetFunc()(x1.Data, x2.Data));
-          return result;
+          return GetCreate()(GetFunc()(x1.Data, x2.Data));
       }
   }
 
@@ -977,8 +962,7 @@ namespace ExtremeAnalytics
 
       protected override BaseArray<RT> Func(BaseArray<PT> p, BaseArray<AT> x)
       {
-          var result = GetCreate()(GetFunc()(p.Data, x.Data));
-          return result;
+          return GetCreate()(GetFunc()(p.Data, x.Data));
       }
   }
 
@@ -997,8 +981,7 @@ namespace ExtremeAnalytics
 
       protected override BaseArray<RT> Func(PT p, BaseArray<AT> x)
       {
-          var result = GetCreate()(GetFunc()(p, x.Data));
-          return result;
+          return GetCreate()(GetFunc()(p, x.Data));
       }
   }
 
@@ -1076,7 +1059,7 @@ namespace ExtremeAnalytics
       ufunc = f;
       rcreate = create;
     }
-  } // RuntimeArrayFunction
+  } // RuntimeSimpleFunction
 
   /// <summary>
   /// A general runtime binary ArrayFunction class.

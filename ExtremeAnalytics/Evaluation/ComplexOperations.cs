@@ -55,9 +55,7 @@ namespace ExtremeAnalytics.Evaluation
         {
             // Vector.DotProduct from the library computes the result; how it treats conjugation of
             // complex entries depends on that library.
-            Complex<double> result = Vector.DotProduct(operand1.Data, operand2.Data);
-
-            return result;
+            return Vector.DotProduct(operand1.Data, operand2.Data);
         }
         #endregion
     }

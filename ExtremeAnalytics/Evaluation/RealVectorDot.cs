@@ -17,9 +17,7 @@ namespace ExtremeAnalytics.Evaluation
         {
             // Both operands' vectors go straight to the library product, which pairs their
             // elements by position.
-            double result = Vector.DotProduct(operand1.Data, operand2.Data);
-
-            return result;
+            return Vector.DotProduct(operand1.Data, operand2.Data);
         }
     }
 }
