@@ -54,9 +54,7 @@ namespace ExtremeAnalytics.Calculus
 
         public virtual double Evaluate(Vector<double> x)
         {
-            double result = basis.F(x, null);
-
-            return result;
+            return basis.F(x, null);
         }
 
         /// <summary>

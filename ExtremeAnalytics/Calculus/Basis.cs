@@ -248,16 +248,12 @@ namespace ExtremeAnalytics.Calculus
         public Variable Parameter(string pName)
         {
             if (parameters == null) return null;
-            Variable result = translator.Variables[pName];
-
-            return result;
+            return translator.Variables[pName];
         }
 
         public Variable Coefficient(string cName)
         {
-            Variable result = translator.Variables[cName];
-
-            return result;
+            return translator.Variables[cName];
         }
 
 
@@ -356,9 +352,7 @@ namespace ExtremeAnalytics.Calculus
             get
             {
                 AssignVariableValues(vValues);
-                double result = (double)fformula[index].Calculate();
-
-                return result;
+                return (double)fformula[index].Calculate();
             }
         }
 
@@ -456,9 +450,7 @@ namespace ExtremeAnalytics.Calculus
                 res[i] = (double)fformula[i].Calculate();
             }
 
-            double result = Vector.DotProduct(cValues, res);
-
-            return result;
+            return Vector.DotProduct(cValues, res);
         }
 
         public override Vector<double> Basics(Vector<double> vValues)
@@ -536,12 +528,8 @@ namespace ExtremeAnalytics.Calculus
 
             // The single formula must return a RealVector, otherwise the cast throws.
             RealVector res = (RealVector)fformula[0].Calculate();
-            Vector<double> resVec = res.Data;
 
-
-            double result = Vector.DotProduct(cValues, resVec);
-
-            return result;
+            return Vector.DotProduct(cValues, res.Data);
         }
 
         public override Vector<double> Basics(Vector<double> vValues)
@@ -550,9 +538,7 @@ namespace ExtremeAnalytics.Calculus
 
             RealVector res = (RealVector)fformula[0].Calculate();
 
-            Vector<double> resVec = res.Data;
-
-            return resVec;
+            return res.Data;
         }
     }
 
@@ -602,9 +588,7 @@ namespace ExtremeAnalytics.Calculus
             AssignVariableValues(vValues);
             AssignCoefficientValues(cValues);
 
-            double result = (double)fformula[0].Calculate();
-
-            return result;
+            return (double)fformula[0].Calculate();
         }
     }
 

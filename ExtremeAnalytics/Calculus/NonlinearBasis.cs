@@ -272,18 +272,18 @@ namespace ExtremeAnalytics.Calculus
                     operations[k] = b1[i] * b2[j];
                     k++;
 
-                    if (!(k < order)) break;
+                    if (k >= order) break;
 
                     if (j != i)
                     {
                         operations[k] = b1[j] * b2[i];
                         k++;
 
-                        if (!(k < order)) break;
+                        if (k >= order) break;
                     }
                 }
 
-                if (!(k < order)) break;
+                if (k >= order) break;
             }
 
 
@@ -422,9 +422,7 @@ namespace ExtremeAnalytics.Calculus
 
         public virtual double F(double v)
         {
-            double result = basis.F(Vector.Create(new double[] { v }), null);
-
-            return result;
+            return basis.F(Vector.Create(new double[] { v }), null);
         }
 
         /// <summary>
@@ -438,9 +436,7 @@ namespace ExtremeAnalytics.Calculus
             Variable xVar = basis.Evaluator.Variables[basis.Variables[0]];
 
             xVar.Value = x;
-            double result = (double)dformula.Calculate();
-
-            return result;
+            return (double)dformula.Calculate();
         }
     }
 }

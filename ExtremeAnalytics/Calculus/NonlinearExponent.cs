@@ -26,9 +26,7 @@ namespace ExtremeAnalytics.Calculus
             // Built as c1 * e^(c2*v), with e given as a symbol and not as a numeric constant.
             Expression f = c1 * (Symbols.EulerString ^ ex);
 
-            string result = (string)f;
-
-            return result;
+            return f;
         }
 
         public NonlinearExponent(string v, string c1, string c2)
@@ -53,9 +51,7 @@ namespace ExtremeAnalytics.Calculus
 
             Expression f = c1 * (v ^ c2);
 
-            string result = (string)f;
-
-            return result;
+            return f;
         }
 
         public NonlinearPower(string v, string c1, string c2)
@@ -92,9 +88,7 @@ namespace ExtremeAnalytics.Calculus
 
             Expression f = f_1 + f_2;
 
-            string result = (string)f;
-
-            return result;
+            return f;
         }
 
         public Nonlinear2DExponent(string v1, string v2, string c1, string c2, string c3, string c4)
@@ -123,9 +117,7 @@ namespace ExtremeAnalytics.Calculus
 
             Expression f = f_1 * f_2;
 
-            string result = (string)f;
-
-            return result;
+            return f;
         }
 
         public SinExp(string v, string c1, string c2)

@@ -14,7 +14,7 @@ namespace ExtremeAnalytics.ODE
 
         protected override void AddFunctionVariable()
         {
-            evaluator.Add(fName, (double)0);
+            evaluator.Add(fName, 0);
         }
 
         protected override void BuildEquation()
@@ -51,8 +51,8 @@ namespace ExtremeAnalytics.ODE
             
             Variable t = evaluator.Variables[vName];
             Variable u = evaluator.Variables[fName];
-            t.Value = (double)v;
-            u.Value = (double)f[0];
+            t.Value = v;
+            u.Value = f[0];
             // The formula reads the variable values just set, so the assignments must come before
             // Calculate.
             df[0] = (double)dformula.Calculate();

@@ -44,7 +44,7 @@ namespace ExtremeAnalytics.ODE
         {
             this.vName = vName;
             evaluator = new Translator();
-            evaluator.Add(vName,(double)0);
+            evaluator.Add(vName, 0);
         }
 
         #endregion

@@ -14,7 +14,7 @@ namespace ExtremeAnalytics.ODE
         protected override void AddFunctionVariable()
         {
             for (int n=fNames.Length, i=0; i<n; i++ ){
-                evaluator.Add(fNames[i], (double)0);
+                evaluator.Add(fNames[i], 0);
             }
         }
 
@@ -84,7 +84,7 @@ namespace ExtremeAnalytics.ODE
             int n = dfunctions.Length;
             if (df == null) df = Vector.Create<double>(n);
             Variable t = evaluator.Variables[vName];
-            t.Value = (double)v;
+            t.Value = v;
             // All variables are set before any formula runs, so each derivative sees the same
             // state; f is expected to hold one value per entry of fNames, in the same order.
             BaseTranslator.AssignScalarVariableValues(evaluator, f, fNames);

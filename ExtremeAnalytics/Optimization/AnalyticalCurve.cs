@@ -127,8 +127,7 @@ namespace ExtremeAnalytics.Optimization
     #region Member overrides
     public override double ValueAt(double x)
     {
-      var v = basis.F(Vector.Create(x), this.Parameters);
-      return v;
+      return basis.F(Vector.Create(x), this.Parameters);
     }
     public override double SlopeAt(double x)
     {
@@ -140,8 +139,7 @@ namespace ExtremeAnalytics.Optimization
       UpdateParameterValues();
       var xv = basis.Evaluator.Variables[basis.Variables[0]];
       xv.Value = x;
-      double f = (double)sFormula.Calculate();
-      return f;
+      return (double)sFormula.Calculate();
     }
     public override void FillPartialDerivatives(
       double x,
