@@ -244,7 +244,7 @@ namespace Analytics
 		}
 	}
 	/// <summary>
-	/// Exception thrown when when built expression model variable that is defined and specified name is not found.
+	/// Exception thrown when built expression model variable that is defined and specified name is not found.
 	/// </summary>
 	public class VariableNotFoundException : AnalyticsException
 	{
@@ -265,7 +265,7 @@ namespace Analytics
 		}
 	}
 	/// <summary>
-	/// Exception thrown when built expression model unary operator and corresponding operatator for specifed argument type is not defined.
+	/// Exception thrown when built expression model unary operator and corresponding operator for specified argument type is not defined.
 	/// </summary>
 	public class UnaryOperatorNotFoundException : AnalyticsException
 	{
@@ -277,7 +277,7 @@ namespace Analytics
 		}
 	}
 	/// <summary>
-	/// Exception thrown when built expression model binary operator and corresponding operatator for specifed argument types is not defined.
+	/// Exception thrown when built expression model binary operator and corresponding operator for specified argument types is not defined.
 	/// </summary>
 	public class BinaryOperatorNotFoundException : AnalyticsException
 	{
@@ -354,7 +354,7 @@ namespace Analytics
 	}
 
 	/// <summary>
-	/// Exception thrown when derivativeon of operator is not supported.
+	/// Exception thrown when the derivative of operator is not supported.
 	/// </summary>
 	public class OperatorDerivativeException : DerivativeException
 	{
@@ -366,7 +366,7 @@ namespace Analytics
 		}
 	}
 	/// <summary>
-	/// Exception thrown when derivativeon of arithmetic operator is not supported.
+	/// Exception thrown when the derivative of arithmetic operator is not supported.
 	/// </summary>
 	public class OperationsDerivativeException : DerivativeException
 	{
@@ -378,7 +378,7 @@ namespace Analytics
 		}
 	}
 	/// <summary>
-	/// Exception thrown when derivativeon of function is not supported.
+	/// Exception thrown when the derivative of function is not supported.
 	/// </summary>
 	public class FunctionDerivativeException : DerivativeException
 	{
@@ -405,7 +405,7 @@ namespace Analytics
 		}
 	}
 	/// <summary>
-	/// Exception thrown when derivativeon of function by its parameter is not supported.
+	/// Exception thrown when the derivative of function by its parameter is not supported.
 	/// </summary>
 	public class FunctionDerivativeParameterException : DerivativeException
 	{

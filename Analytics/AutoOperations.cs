@@ -65,8 +65,7 @@ namespace Analytics
 
         public AutoOperations()
         {
-            // UpdateDefault already runs once in the base constructor through the virtual call, so
-            // construction loads everything twice.
+            // The base constructor only created the empty sets; UpdateDefault fills them.
             UpdateDefault();
         }
 

@@ -28,7 +28,7 @@ namespace ExtremeAnalytics
 
   /// <summary>
   /// Abstract class for all array data types.
-  /// Gives some conviniency methods and a consistent structure to all array types
+  /// Gives some convenience methods and a consistent structure to all array types
   /// in the namespace at it facilitates overloading with other AnalyticsNet namespaces.
   /// </summary>
   /// <typeparam name="T">The underlying type of the array.</typeparam>
@@ -87,7 +87,7 @@ namespace ExtremeAnalytics
   // extend the language of the AnalyticsNet parser.
   // We have chosen to use aggregated names, like RealVector or ComplexMatrix
   // instead of shorter names like Vector or Matrix that would seem to express
-  // them more clearly, to avoid name conflits with other .NET and Mono libraries.
+  // them more clearly, to avoid name conflicts with other .NET and Mono libraries.
   // NOTE: The naming convention of AnalyticsNet is to start runtime types with an
   // uppercase letter, like Real or String.
 
@@ -238,7 +238,7 @@ namespace ExtremeAnalytics
 
     public static readonly Type RealVectorType;
 
-    // The Complex type isn't a class, but a struct, so it can't by sublassed
+    // The Complex type isn't a class, but a struct, so it can't be subclassed
     // with a BaseType type. However this seems to be no real need to create
     // a ComplexType class, since there is only one complex type, while
     // there are more mathematical types of vectors and matrices.
@@ -293,9 +293,9 @@ namespace ExtremeAnalytics
 
     protected override string TypeToString()
     {
-      // BaseType was implented with the instance of Real and Complex in mind,
+      // BaseType was implemented with the instance of Real and Complex in mind,
       // and to have a more natural type system based normal .NET classes,
-      // specificaly the named convention to use the .NET name (suffixed with Type).
+      // specifically the named convention to use the .NET name (suffixed with Type).
       // Unfortunately this won't work for complex, since it is a struct.
       // So we have to catch this special case.
       return "Complex";
@@ -315,7 +315,7 @@ namespace ExtremeAnalytics
   /// <summary>
   /// Base class for variables storing arrays.
   /// In order of complexity, we have three array structures:
-  /// Vector (1 dimension), Maytrix (2 dimensions) and Tensor (n Dimensions).
+  /// Vector (1 dimension), Matrix (2 dimensions) and Tensor (n Dimensions).
   /// </summary>
   /// <typeparam name="T">The underlying type of the array.</typeparam>
   public abstract class BaseArrayVariable<T> : IndexedVariable where T : class
@@ -350,7 +350,7 @@ namespace ExtremeAnalytics
       }
       // If the value is, for example, a RealVector, data will be made up with it.
       // If it is anything else, like ComplexVector or string, data value will result null.
-      // In that case, variable assignement will be successful, but data will be nothing.
+      // In that case, variable assignment will be successful, but data will be nothing.
       // Thus, setting value to a BaseArray always works, but setting it to anything else
       // won't work. Bottom line: we accept only the desired types, ignoring the others.
       data = value as BaseArray<T>;
@@ -449,7 +449,7 @@ namespace ExtremeAnalytics
       }
       else if (indexes[0] < 0)
       {
-        // If the first indexed is negative, we return the full column as a vector,
+        // If the first index is negative, we return the full column as a vector,
         // that is, we have slicing implemented this way too.
         return GetSlicedType();
       }
@@ -470,7 +470,7 @@ namespace ExtremeAnalytics
         result = GetRow(indexes[0]);
       }
 
-      // If the first indexed is negative, we return the full column as a vector,
+      // If the first index is negative, we return the full column as a vector,
       // that is, we have slicing implemented this way too.
       if (indexes[0] < 0)
       {
@@ -664,7 +664,7 @@ namespace ExtremeAnalytics
     /// Check whether the passed string represents a complex number and return
     /// its value in an out parameter.
     /// </summary>
-    /// <param name="value">The string to check for beign a Complex.</param>
+    /// <param name="value">The string to check for being a Complex.</param>
     /// <param name="culture">CultureInfo object for the language independence</param>
     /// <param name="x">Out parameter to return the converted complex value.</param>
     /// <returns>True if value is Complex, false otherwise.</returns>
@@ -705,7 +705,7 @@ namespace ExtremeAnalytics
             // "1e+5-2i" at the '-'.
             int pos = Math.Max(value.LastIndexOf(PlusSymbol), value.LastIndexOf(MinusSymbol));
             // Reallife formats use E or e to indicate exponent value,
-            // so we must check if mayhaps a number contains one.
+            // so we must check if perhaps a number contains one.
             // In that case the exponent sign is not a split point.
             int expPos;
             if (pos > 0 && Syntactic.Parser.IsExponentSign(value, pos))
@@ -732,7 +732,7 @@ namespace ExtremeAnalytics
             else
             {
               // No split point: imaginary number without real part.
-              // This also the path datermining unity values are taken.
+              // This also the path determining unity values are taken.
               imag = value.Substring(0, value.Length - 1);
             }
             // A bare sign before 'i' stands for a coefficient of one. "2+i" gives imag "+", which

@@ -121,7 +121,7 @@ namespace Analytics.Derivatives
 
 	#endregion
 
-	#region Compostie Derivative Class
+	#region Composite Derivative Class
 
 	public abstract class CompositeFunctionalDerivative : FunctionalDerivative
 	{

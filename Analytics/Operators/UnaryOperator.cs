@@ -49,7 +49,7 @@ namespace Analytics.Operators
 
 		#endregion
 
-		#region Object overriden methods
+		#region Object overridden methods
 
 		/// <summary>
 		/// See <see cref="object.ToString"/>
@@ -57,7 +57,7 @@ namespace Analytics.Operators
 		/// <returns>The <see cref="UnaryOperator"/> definition.</returns>
 		public override string ToString()
 		{
-			// Syntax for definiton
+			// Syntax for definition
 			return "Operator " +
 				   Builder.BuildUnaryOperation(Utilities.GetOperatorSign(Type), GetOperand(OperandType), Position, false) +
 				   Symbols.AssignmentOperator + GetOperand(ReturnType);

@@ -78,7 +78,7 @@ namespace Analytics.Syntactic
 
 		#endregion 
 		
-		#region Pair and Object overriden methods
+		#region Pair and Object overridden methods
 		/// <summary>
 		/// Determines if two <see cref="SymbolPair"/> objects are equals.
 		/// </summary>
@@ -109,7 +109,7 @@ namespace Analytics.Syntactic
 		/// <summary>
 		/// See <see cref="object.ToString"/>
 		/// </summary>
-		/// <returns>The <see cref="SymbolPair"/> formated in a string object.</returns>
+		/// <returns>The <see cref="SymbolPair"/> formatted in a string object.</returns>
 		public override string ToString()
 		{
 			// Example: the pair '(' and ')' gives "()".

@@ -14,10 +14,10 @@ namespace ExtremeAnalytics.Calculus
     using Utilities = Analytics.Utilities;
     /// <summary>
     /// Basis abstract class defines a "framework" for easy building analytical bases. It is assumed 
-    /// that the base consists of a number of functions, defined pthrough mathematical expressions.
+    /// that the base consists of a number of functions, defined through mathematical expressions.
     /// The number of these expressions comprising the base, called order, is the same as the order
     /// of the basis, and the dimension of the basis is the dimension of all vectors that make up
-    /// the function space defined by it. Basis can can be linear with respect to coefficients,
+    /// the function space defined by it. Basis can be linear with respect to coefficients,
     /// or nonlinear where each function depends on a separate set of coefficients.
     /// </summary>
     public abstract class Basis
@@ -86,7 +86,7 @@ namespace ExtremeAnalytics.Calculus
         /// <summary>
         /// Builds expression that represents the model of this basis, of the form
         /// F(...v..., ...c...) where v are variables and c coefficients. For example, 
-        /// the moste gener and simple expression is a linear combination of basis functions, 
+        /// the most general and simple expression is a linear combination of basis functions, 
         /// e.g. c[0] * F[0] + ... + c[d-1] * F[d-1], where c[i] are coefficients, F[i] basis functions.
         /// </summary>
         abstract protected void BuildExpression(); // builds model expression
@@ -361,7 +361,7 @@ namespace ExtremeAnalytics.Calculus
     }
 
     /// <summary>
-    /// LinearScalarBasis class is used for the general case of input values wherin all independent
+    /// LinearScalarBasis class is used for the general case of input values wherein all independent
     /// variables are scalar types, suitable for discrete data modeling. For continuous data modeling,
     /// e.g. direct functional regression, the LinearVectorBasis class is better suited.
     /// 

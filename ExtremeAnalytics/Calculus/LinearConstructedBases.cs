@@ -13,9 +13,9 @@ namespace ExtremeAnalytics.Calculus
     using Syntactic = Analytics.Syntactic;
     using Variables = Analytics.Variables;
     /// <summary>
-    /// GeneralizedExponent is a common base for several generalized exponential bases,
+    /// GeneralizedExponential is a common base for several generalized exponential bases,
     /// where base exponent is a real value, Euler's number e or arbitrary positive or larger than 1.0.
-    /// The basis expressions consist of monomail with natural exponents, positive or negative, 
+    /// The basis expressions consist of monomials with natural exponents, positive or negative, 
     /// times an exponent a^px, where a is the basis, px - positive or negative power.
     /// </summary>
     public class GeneralizedExponential : LinearConstructed1DBasis
@@ -85,7 +85,7 @@ namespace ExtremeAnalytics.Calculus
     }
 
     /// <summary>
-    /// ExponentBasis is a sequence of just increasine powers with Euler's base e.
+    /// ExponentBasis is a sequence of just increasing powers with Euler's base e.
     /// </summary>
     public sealed class ExponentBasis : GeneralizedExponential
     {
@@ -103,7 +103,7 @@ namespace ExtremeAnalytics.Calculus
     }
 
     /// <summary>
-    /// MixedExponentBasis is a zigzag positive and negative increassing powers of e.
+    /// MixedExponentBasis is a zigzag positive and negative increasing powers of e.
     /// </summary>
     public sealed class MixedExponentBasis : GeneralizedExponential
     {
@@ -113,9 +113,9 @@ namespace ExtremeAnalytics.Calculus
 
     /// <summary>
     /// Fourier basis uses sin and cos expressions as basis expressions with the same period.
-    /// The even param defines wether the base begins with cos (starts with 1), or with 
+    /// The even param defines whether the base begins with cos (starts with 1), or with 
     /// sin (starts with unit). Non-classical, but could be interesting to use both bases
-    /// interchangebly.
+    /// interchangeably.
     /// </summary>
     public class Fourier : LinearConstructed1DBasis
     {

@@ -18,7 +18,7 @@ namespace ExtremeAnalytics.Evaluation
 		static Translator()
 		{
 			// The first delegate decides whether a literal is complex and the second produces its
-			// value; both parse with the current culture.
+			// value; both parse with the invariant culture.
 			Parser.RegisterLiteralEvaluator(
 				Literals.IsComplex,
 				Literals.EvaluateComplex);
