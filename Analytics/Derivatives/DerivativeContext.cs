@@ -201,25 +201,25 @@ namespace Analytics.Derivatives
 			// A fresh list replaces the old one, so every rule added or set before this call is
 			// discarded.
 			functions = new List<FunctionalDerivative>();
-			List<Type> outTypes;
-			// The returned number is used as the count of entries in outTypes, and a count of zero
+			List<Type> derivativeTypes;
+			// The returned number is used as the count of entries in derivativeTypes, and a count of zero
 			// or less leaves the list empty.
-			var num = NRTE.ClassFinder.FindAllDescendants(typeof(FunctionalDerivative), out outTypes);
-			if(num<=0) return;
-			for (var i = 0 ; i<num ; i++)
+			var count = NRTE.ClassFinder.FindAllDescendants(typeof(FunctionalDerivative), out derivativeTypes);
+			if(count<=0) return;
+			for (var i = 0 ; i<count ; i++)
 			{
-				var t = outTypes[i];
+				var t = derivativeTypes[i];
 				// Only sealed, concrete types are instantiated; abstract bases such as
 				// BinaryParametricFunctionalDerivative are skipped, and so are concrete classes
 				// that are not sealed.
 				if (t.IsAbstract || !t.IsSealed) continue;
-				var o = NRTE.ClassFinder.InstantiateClass(t) as FunctionalDerivative;
+				var derivative = NRTE.ClassFinder.InstantiateClass(t) as FunctionalDerivative;
 				// A type whose instance comes back null, or is not a FunctionalDerivative, is
 				// skipped.
-				if(o==null) continue;
+				if(derivative==null) continue;
 				// Instances are appended without going through Add, so two types with the same
 				// name and counts both end up in the list, and lookups return the one found first.
-				functions.Add(o);
+				functions.Add(derivative);
 			}
 		}
 
